@@ -1,3 +1,4 @@
+using MedicalInsurance.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -6,7 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace SolbeRix
+namespace SolbeRix.Legacy
 {
     /// <summary>
     /// Process-wide state shared by every transaction. Init, or getInterfaceInfo together with

@@ -103,10 +103,10 @@ namespace SolbeRix
                             }
                             OutpatientRegistration fmOutpatientRegistration = new OutpatientRegistration();
                             JObject mdtrtinfo = JObject.Parse(JsonHelper.getJsonValue(getRegInfo, "mdtrtinfo"));
-                            // The key is added with a null value, so insuInfo parses from whatever
-                            // getJsonValue yields for null. The insurance-type match below then
-                            // compares against that value.
-                            getRegInfo.Add("selectedInsuInfo", null); JObject insuInfo = JObject.Parse(JsonHelper.getJsonValue(getRegInfo, "selectedInsuInfo"));
+                            // As in Z2, the selected insurance record comes from
+                            // params[0].patientInfo.selectedInsuInfo. The insurance-type match below
+                            // compares against its insutype.
+                            getRegInfo.Add("selectedInsuInfo", JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.selectedInsuInfo"))); JObject insuInfo = JObject.Parse(JsonHelper.getJsonValue(getRegInfo, "selectedInsuInfo"));
 
                             // The dialog's insurance-type combo is already data-bound when it is
                             // constructed. Its table has Name and Code columns, and the loop below

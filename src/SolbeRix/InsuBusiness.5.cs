@@ -15,7 +15,6 @@ namespace SolbeRix
         #region 变量定义
         private WelriRenEncrypt yhEncrypt = new WelriRenEncrypt();
         private readonly InvokeHelper invoker = new InvokeHelper();
-        private HisServices hServices = new HisServices();
         private InsuServices iServices = new InsuServices();
         private CenterServices cBusServices = new CenterServices();
         private object Jo = new JObject();
@@ -38,7 +37,8 @@ namespace SolbeRix
             {
                 //根据ProgID获得COM对象
                 String ProgID = "WelriRen.CHS.InterfaceSCS";
-                WelriRenCom = Type.GetTypeFromProgID(ProgID);
+                try { WelriRenCom = Type.GetTypeFromProgID(ProgID); }
+                catch (NotImplementedException) { WelriRenCom = Microsoft.VisualBasic.Interaction.CreateObject(ProgID).GetType(); }
 
                 //如果返回值不是null则创建COM实例
                 if (WelriRenCom != null)

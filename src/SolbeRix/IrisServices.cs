@@ -1,5 +1,4 @@
 using MedicalInsurance.Common;
-using MedicalInsurance.PTControl;
 using Newtonsoft.Json;
 using System.IO;
 using System.Net;

@@ -11,7 +11,8 @@ namespace SolbeRix
         private object WelriRenComInstance;
         public   int Init()
         {
-            WelriRenComType = Type.GetTypeFromProgID(progID1);
+            try { WelriRenComType = Type.GetTypeFromProgID(progID1); }
+            catch (NotImplementedException) { WelriRenComType = Microsoft.VisualBasic.Interaction.CreateObject(progID1).GetType(); }
             // 判断 com 组件是否已经加载成功
             if (WelriRenComType!=null)
             {

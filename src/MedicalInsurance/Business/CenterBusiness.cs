@@ -57,7 +57,7 @@ namespace MedicalInsurance.Business
                 jo.ip = objComm.GetIP();
                 joOut.signin = jo;
                 InvokeHelper objInvokeHelper = new InvokeHelper();
-                retMsg = objInvokeHelper.InvokeCenterService("9001", joOut.ToString());
+                retMsg = objInvokeHelper.InvokeCenterService("9001", (string)joOut.ToString()).ToString();
                 GlobalVariables.writeLog("加密了嘛？");
                 joRtn = JObject.Parse(retMsg);
 

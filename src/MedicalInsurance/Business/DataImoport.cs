@@ -1,15 +1,4 @@
-using AppModel.Controller;
-using AppModel.Model;
-using AppModel.Model.UI;
-using DBHelper.DataAccess;
-using DBHelper.Entity;
-using DBHelper.Helper;
-using DBHelper.Model;
-using BelbeTra.Helper;
-using Helpers;
-using MedicalInsurance.Model;
 using Newtonsoft.Json;
-using SunnyUI;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 

@@ -1,8 +1,6 @@
 using System;
 using MedicalInsurance.Common;
-using MedicalInsurance.Model;
 using Newtonsoft.Json.Linq;
-using MedicalInsurance.Utility;
 using MedicalInsurance.Helper;
 
 namespace MedicalInsurance.Business

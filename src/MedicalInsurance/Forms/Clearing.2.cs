@@ -7,12 +7,10 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using MedicalInsurance.Business;
-using Log;
-using MedicalInsurance.Model;
 
 namespace MedicalInsurance.Forms
 {
-    public partial class Clearing : UIForm
+    public partial class Clearing : Form
     {
         /// <summary>
         /// Sends the selected month's clearing row to the center (service 3203), then records the

@@ -1,6 +1,5 @@
 using MedicalInsurance.Business;
 using MedicalInsurance.Common;
-using MedicalInsurance.DAL;
 using MedicalInsurance.FormSetter;
 using MedicalInsurance.Helper;
 using Newtonsoft.Json;

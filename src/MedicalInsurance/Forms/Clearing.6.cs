@@ -77,15 +77,6 @@ namespace MedicalInsurance.Forms
             
         }
 
-        /// <summary>
-        /// SQL 字符串值转义
-        /// </summary>
-        private static string EscapeSqlValue(object value)
-        {
-            // Doubling single quotes keeps a value inside its quoted SQL literal. A null value
-            // becomes an empty string.
-            return Convert.ToString(value).Replace("'", "''");
-        }
 
 
         private void tsmOthPlcCheck_Click(object sender, EventArgs e)

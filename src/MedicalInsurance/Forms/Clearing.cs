@@ -1,5 +1,4 @@
 using MedicalInsurance.Common;
-using MedicalInsurance.Controller;
 using MedicalInsurance.FormSetter;
 using MedicalInsurance.Helper;
 using MedicalInsurance.Business;

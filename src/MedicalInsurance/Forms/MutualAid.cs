@@ -165,7 +165,7 @@ namespace MedicalInsurance.Forms
             string patientNO, patCertType, patCertNO, insuType;
             try
             {
-                GlobalVariables.writeLog("PATINFO", patInfo);
+                GlobalVariables.writeLog("PATINFO", patInfo, "");
                 JObject jPatientInfo = JObject.Parse(patInfo);
                 JObject jBaseInfo = JObject.FromObject(jPatientInfo["output"]["baseinfo"]);
                 JObject jArgs = JObject.FromObject(jPatientInfo["selectedInsuInfo"]);
@@ -673,7 +673,7 @@ namespace MedicalInsurance.Forms
                 settlementInfo.Add("MainSettlementIDOfMutualAid", dtSumumt.Rows[0]["SettlementID"].ToString());
                 finalSettlementInfo = settlementInfo.ToString();
                 this.DialogResult = DialogResult.OK;
-                GlobalVariables.writeLog("finalSettlementInfo", finalSettlementInfo);
+                GlobalVariables.writeLog("finalSettlementInfo", finalSettlementInfo, "");
                 this.Close();
             }
             catch (Exception ex)
