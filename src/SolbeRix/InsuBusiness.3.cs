@@ -2,6 +2,7 @@ using SolbeRix;
 using MedicalInsurance.Business;
 using MedicalInsurance.Common;
 using MedicalInsurance.Helper;
+using MedicalInsurance.Forms;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Data;

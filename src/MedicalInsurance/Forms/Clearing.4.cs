@@ -415,9 +415,7 @@ namespace MedicalInsurance.Forms
                 string strTtext = "[" + byteArrayToDecString(data) + "]";
                 JObject jo = new JObject();
                 jo.Add("in", JArray.Parse(strTtext));
-                // This uses the txtName field set by tsmExport_Click, not the local name created
-                // inside exportAndCompress.
-                jo.Add("filename", txtName + ".zip");
+                jo.Add("filename", Path.GetFileName(zipPath));
                 jo.Add("fixmedins_code", GlobalVariables.hospitalNO);
 
                 JObject joIn = new JObject();

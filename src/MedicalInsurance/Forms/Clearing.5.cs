@@ -94,7 +94,7 @@ namespace MedicalInsurance.Forms
                 string array = "";
                 if (JsonHelper.parseBusinessJson(centerReturn, out array) != 0)
                 {
-                    outParam = array;
+                    outParam = JsonHelper.getJsonValue(centerReturn, "error");
                     return -1;
                 }
                 outParam = JsonHelper.getJsonValue(centerReturn, "filePath");
@@ -120,13 +120,12 @@ namespace MedicalInsurance.Forms
             outParam = "";
             try
             {
-                String fileDate = fileName.Substring(1, fileName.Length - 4);//获取压缩包文件名
+                String fileDate = fileName.Substring(0, fileName.Length - 4);//获取压缩包文件名
                 String extractDir = System.Environment.CurrentDirectory + "\\Download" + "\\" + fileDate;//获取解压文件的根路径
 
-                string createTxtName = zipFilePath.Substring(0, zipFilePath.Length - 4);//获取新生成的文件路径
-                if (File.Exists(createTxtName))
+                if (Directory.Exists(extractDir))
                 {
-                    File.Delete(createTxtName);
+                    Directory.Delete(extractDir, true);
                 }
 
                 if (!Directory.Exists(extractDir))
