@@ -8,7 +8,7 @@ dotnet build stubs/Services -c Release -o out/services -nologo -v q
 dotnet build tests/InsuBusiness.Tests -c Release -nologo -v q
 dotnet out/services/Services.dll 18086 > out/services.log 2>&1 &
 pid=$!
-trap 'kill $pid 2>/dev/null' EXIT
+trap 'kill $pid 2>/dev/null; wait $pid 2>/dev/null' EXIT
 for i in $(seq 50); do curl -s -o /dev/null http://127.0.0.1:18086/ && break; sleep 0.2; done
 run=(); [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a)
 "${run[@]}" mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \

@@ -27,7 +27,6 @@ namespace MedicalInsurance.Forms
 
         public DataTable DtDiagnose
         {
-            get { return (DataTable)dgvDiagnose.DataSource; }
             set { dgvDiagnose.DataSource = value; }
         }
 
