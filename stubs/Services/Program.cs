@@ -46,6 +46,8 @@ static class Program
         Db.Conn.Open();
         Exec("ATTACH DATABASE @f AS MedInsu_Tables", new JObject { ["f"] = medFile });
         Exec(File.ReadAllText(Path.Combine(dir, "Seed.sql")));
+        // the seeded interfaces name this program's own centre, on the port it was started with
+        Exec("UPDATE MedInsu_Tables.Interface SET CenterURL = @u", new JObject { ["u"] = "http://127.0.0.1:" + port + "/center" });
         Center.Init();
 
         Console.WriteLine("stand-in services on http://127.0.0.1:" + port + "/ (center, insu, his), db " + file);

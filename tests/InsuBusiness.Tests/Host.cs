@@ -25,8 +25,9 @@ namespace InsuBusiness.Tests
 
     public static class Host
     {
-        public const string Services = "http://127.0.0.1:18086/";
         public static readonly string Dir = Path.GetDirectoryName(typeof(SolbeRix.InsuBusiness).Assembly.Location);
+        /// <summary>The stand-in services, where INSUConfigure.ini beside the DLL points the insu service.</summary>
+        public static readonly string Services = new MedicalInsurance.Common.IniFile(Path.Combine(Dir, "INSUConfigure.ini")).ReadValue("INSU", "ip") + "/";
 
         /// <summary>Texts of the message boxes shown during the last Call (each is closed at once).</summary>
         public static readonly List<string> Messages = new List<string>();
