@@ -114,6 +114,7 @@ namespace SolbeRix
                                 // 09010054, which converts the patient codes. That service also
                                 // receives the hospital and interface ids.
                                 JObject joRetData = JObject.FromObject(joRetVerificationCode["output"]);
+                                GlobalVariables.psn_no = JsonHelper.getJsonValue(joRetData, "baseinfo.psn_no");
                                 JArray ja = new JArray();
                                 JObject jo1 = new JObject();
                                 jo1.Add("hospitalDr", GlobalVariables.hospitalDr);

@@ -50,7 +50,8 @@ INSERT OR IGNORE INTO CtrCatalogue VALUES
  ('XB05BBA224B002010100003','氯化钠注射液','01','09',0,0), ('001103000010000','普通病房床位费','01','01',25,0),
  ('250101001000000','血细胞分析','01','04',0,0), ('001102000010000','门诊诊查费','01','02',0,0),
  ('C14010101000000000001','一次性使用输液器','03','08',0,1);
--- the centre's record of the platform seed's earlier settlements (Seed.sql, SETL-SEED-0001..0005)
+-- the centre's record of the platform seed's earlier settlements (Seed.sql, SETL-SEED-0001..0007); 0008 is the centre's
+-- alone, a settlement the hospital's records lack
 WITH s(infno, setl, mdtrt, psn, insu, clr, admdvs, t, bill, valid, orig, sumamt, fund, acct, cash) AS (VALUES
  ('2207','SETL-SEED-0001','MDTRT-SEED-0001','11000000000000000001','310','11','110100',
   strftime('%Y-%m-%d 09:30:00','now','localtime'),1,1,NULL,300.00,180.00,100.00,20.00),
@@ -61,7 +62,13 @@ WITH s(infno, setl, mdtrt, psn, insu, clr, admdvs, t, bill, valid, orig, sumamt,
  ('2207','SETL-SEED-0004','MDTRT-SEED-0004','11000000000000000002','390','11','120100',
   strftime('%Y-%m-%d 11:00:00','now','localtime','start of month','-1 month','+14 days'),1,0,NULL,150.00,90.00,0.00,60.00),
  ('2208','SETL-SEED-0005','MDTRT-SEED-0004','11000000000000000002','390','11','120100',
-  strftime('%Y-%m-%d 11:30:00','now','localtime','start of month','-1 month','+14 days'),-1,1,'SETL-SEED-0004',150.00,90.00,0.00,60.00))
+  strftime('%Y-%m-%d 11:30:00','now','localtime','start of month','-1 month','+14 days'),-1,1,'SETL-SEED-0004',150.00,90.00,0.00,60.00),
+ ('2304','SETL-SEED-0006','MDTRT-SEED-0006','11000000000000000003','310','21','519900',
+  strftime('%Y-%m-%d 14:00:00','now','localtime','start of month','-1 month','+4 days'),1,1,NULL,1800.00,1350.00,360.00,90.00),
+ ('2207','SETL-SEED-0007','MDTRT-SEED-0007','11000000000000000003','310','11','510000',
+  strftime('%Y-%m-%d 09:15:00','now','localtime','start of month','-1 month','+19 days'),1,1,NULL,260.00,180.00,60.00,20.00),
+ ('2207','SETL-SEED-0008','MDTRT-SEED-0008','11000000000000000003','310','11','510000',
+  strftime('%Y-%m-%d 16:40:00','now','localtime','start of month','-1 month','+21 days'),1,1,NULL,88.00,60.00,20.00,8.00))
 INSERT OR IGNORE INTO CtrSetl SELECT setl, infno, mdtrt, psn, insu, clr, admdvs, t, sumamt, fund, acct, cash, bill, valid, orig,
  NULL, 'H11010100001' || strftime('%Y%m%d%H%M%S0000', t), 'H11010100001',
  json_object('setl_id',setl,'mdtrt_id',mdtrt,'psn_no',psn,'insutype',insu,'setl_time',t,'medfee_sumamt',bill*sumamt,
@@ -123,6 +130,7 @@ FROM s;");
     // 9001 签到
     static JObject SignIn(JToken s)
     {
+        if (S(s?["opter_no"]) == "") throw No("签到失败：操作员编号不能为空");
         string no = NewId(""), time = Now();
         Exec("INSERT INTO CtrSign VALUES(@0,@1,@2,@3,@4)", no, S(s?["opter_no"]), S(s?["mac"]), S(s?["ip"]), time);
         return new JObject { ["signinoutb"] = new JObject { ["sign_time"] = time, ["sign_no"] = no } };
@@ -378,7 +386,9 @@ FROM s;");
         using (var z = new ZipArchive(ms, ZipArchiveMode.Create, true))
         using (var w = new StreamWriter(z.CreateEntry("result.txt").Open(), new UTF8Encoding(false)))
             w.Write(sb.ToString());
-        string no = NewId("F"), name = "R" + no + ".zip";
+        // the result is named by its statement (hospital, first day, clearing type and organ): checking it again gives the same name
+        string no = NewId("F"), name = "R" + S(req["fixmedins_code"]) + new string(S(d["stmt_begndate"]).Where(char.IsDigit).Take(8).ToArray())
+            + S(d["clr_type"]) + S(d["setl_optins"]) + ".zip";
         Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, ms.ToArray(), Now());
         return new JObject { ["fileinfo"] = new JObject { ["file_qury_no"] = no, ["filename"] = name } };
     }

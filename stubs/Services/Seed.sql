@@ -24,6 +24,9 @@ INSERT INTO HisAdmission (AdmID, AdmType, BillID, PatName, CertNO, atddr_no, chf
  ('1002', 'I', 'B1002', '李四', '110101198502025678', 'D002', '赵医生', 'A05', '心血管内科', '07', '李小梅', '13800000002',
   strftime('%Y-%m-%d 10:00:00', 'now', 'localtime', '-2 days'), 'ZY1002', 'BA1002', '胸闷气短', '病情平稳',
   '', '', '', '0', '0', '0', '0', '0', '', '1'),
+ ('1003', 'I', 'B1003', '张三', '110101199001011234', 'D001', '王医生', 'A03', '呼吸内科', '15', '张大山', '13800000001',
+  strftime('%Y-%m-%d 14:00:00', 'now', 'localtime', '-1 days'), 'ZY1003', 'BA1003', '腹痛', '病情一般',
+  '', '', '', '0', '0', '0', '0', '0', '', '1'),
  ('2001', 'O', 'B2001', '张三', '110101199001011234', 'D003', '钱医生', 'B01', '普通内科门诊', '', '', '13800000001',
   strftime('%Y-%m-%d 09:00:00', 'now', 'localtime'), '', 'MZ2001', '咽痛', '', '', '', '', '0', '0', '0', '0', '0', '', '1');
 
@@ -36,6 +39,7 @@ INSERT INTO HisDiagnosis VALUES
  ('1002', 'OPD', '1', '1', 1, 'R07.400', '胸痛', 'B01', 'D003', '钱医生', strftime('%Y-%m-%d 09:30:00', 'now', 'localtime', '-2 days'), '1'),
  ('1002', 'ADD', '1', '1', 1, 'I20.000', '不稳定型心绞痛', 'A05', 'D002', '赵医生', strftime('%Y-%m-%d 10:10:00', 'now', 'localtime', '-2 days'), '1'),
  ('1002', 'ADD', '3', '0', 2, 'I25.103', '冠状动脉粥样硬化性心脏病', 'A05', 'D002', '赵医生', strftime('%Y-%m-%d 10:10:00', 'now', 'localtime', '-2 days'), '1'),
+ ('1003', 'OPD', '1', '1', 1, 'K29.700', '胃炎', 'B01', 'D003', '钱医生', strftime('%Y-%m-%d 13:30:00', 'now', 'localtime', '-1 days'), '1'),
  ('2001', 'OPD', '1', '1', 1, 'J02.900', '急性咽炎', 'B01', 'D003', '钱医生', strftime('%Y-%m-%d 09:10:00', 'now', 'localtime'), '1');
 
 -- Fees: admission 1001 has 56 rows (two 2301 batches), 1002 and 2001 a few each.
@@ -86,7 +90,8 @@ INSERT INTO MedInsu_Tables.Directory SELECT 55, i.ID, c.HisType, c.Code, c.Name,
 FROM c, MedInsu_Tables.Interface i;
 
 -- Earlier settlements. SETL-SEED-0001 (today, interface 2) is the main settlement of a mutual-aid payment;
--- 0002..0005 (last month, interface 1) feed the clearing and other-place screens; 0005 reverses 0004.
+-- 0002..0005 (last month, interface 1) feed the clearing and other-place screens; 0005 reverses 0004;
+-- 0006 and 0007 (last month, interface 1, insured places 519900 and 510000) feed the clearing screen's reconciliation.
 INSERT INTO MedInsu_Tables.Settlement (Hosp_Dr, Interface_Dr, InterfaceDr, Adm_Dr, AdmID, admType, BillID, RecordID,
   SettlementID, MdtrtID, OrganSettlementID, PersonnelNO, PatientName, CertificateType, CertificateNO, MdtrtCertType,
   Gender, Nation, BirthDay, Age, PersonType, InsuranceType, insutype, MedicalType, ClearingType, clr_type, ClearingWay,
@@ -113,7 +118,15 @@ WITH s(adm, typ, setl, mdtrt, psn, name, certno, gend, brdy, age, psntype, insu,
   ('0904', '1', 'SETL-SEED-0005', 'MDTRT-SEED-0004', '11000000000000000002', '李四', '110101198502025678', '1',
    '1985-02-02', 40, '1501', '390', '11', '11', '120100', 1,
    strftime('%Y-%m-%d 11:30:00', 'now', 'localtime', 'start of month', '-1 month', '+14 days'), -1, -1, '', 0,
-   150.00, 90.00, 0.00, 60.00, 200.00))
+   150.00, 90.00, 0.00, 60.00, 200.00),
+  ('0906', '2', 'SETL-SEED-0006', 'MDTRT-SEED-0006', '11000000000000000003', '王五', '510101198803033456', '1',
+   '1988-03-03', 38, '1101', '310', '21', '21', '519900', 1,
+   strftime('%Y-%m-%d 14:00:00', 'now', 'localtime', 'start of month', '-1 month', '+4 days'), 1, 1, '', 0,
+   1800.00, 1350.00, 360.00, 90.00, 640.00),
+  ('0907', '1', 'SETL-SEED-0007', 'MDTRT-SEED-0007', '11000000000000000003', '王五', '510101198803033456', '1',
+   '1988-03-03', 38, '1101', '310', '11', '11', '510000', 1,
+   strftime('%Y-%m-%d 09:15:00', 'now', 'localtime', 'start of month', '-1 month', '+19 days'), 1, 1, '', 0,
+   260.00, 180.00, 60.00, 20.00, 540.00))
 SELECT 55, dr, dr, adm, adm, typ, 'B' || adm, '', setl, mdtrt, 'H11010100001' || substr(setl, -4), psn, name, '01',
   certno, '02', gend, '01', brdy, age, psntype, insu, insu, med, clr, clr, '1', admdvs, admdvs, t, t, bill, valid,
   'H11010100001' || strftime('%Y%m%d%H%M%S0000', t), main, flag, sumamt, fund, acct, cash, acct + cash, fund + acct,

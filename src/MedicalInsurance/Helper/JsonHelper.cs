@@ -99,7 +99,7 @@ namespace MedicalInsurance.Helper
         public static JObject getIrisExceptionJson(int errorCode, string eventName, string errorMessage)
         {
             dynamic msgjason = new JObject();
-            msgjason.errorCode = -1;
+            msgjason.errorCode = errorCode;
             // The event name is put in front of the message so the log shows which helper failed.
             msgjason.errorMessage = eventName + "提示：" + errorMessage;
             return msgjason;
