@@ -1,3 +1,6 @@
+using System.Data;
+using System.Windows.Forms;
+using MedicalInsurance.Forms;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using static InsuBusiness.Tests.Host;
@@ -23,6 +26,12 @@ namespace InsuBusiness.Tests
                 (decimal)saved["Sumamt"], (decimal)saved["FundPaySumamt"], (long)saved["BillType"], (long)saved["ValidFlag"] });
             Assert.Equal((decimal)fund, (decimal)Row($"select fund_payamt from MedInsu_Tables.SettlementDetail where SettlementID = '{setl}'")["fund_payamt"]);
             Assert.Equal(1L, (long)Row($"select valid from CtrSetl where setl_id = '{setl}'")["valid"]);
+            // the saved settlement shows in the SettlementChecklist query that Print opens
+            JObject print = Input("Print");
+            print["insuAdmObj"] = new JObject { ["setl_id"] = setl };
+            DataTable listed = null;
+            Call("AgentFun", print, On<SettlementChecklist>(f => { listed = (DataTable)Field<DataGridView>(f, "dgvSettlRecord").DataSource; f.Close(); }));
+            Assert.Equal(setl, listed.Rows[0]["SettlementID"]);
         }
 
         // The centre reverses under a new setl_id; the platform's settlement turns invalid and a reversal row nets it out.
