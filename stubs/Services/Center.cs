@@ -131,7 +131,7 @@ FROM s;");
     static JObject SignIn(JToken s)
     {
         if (S(s?["opter_no"]) == "") throw No("签到失败：操作员编号不能为空");
-        string no = NewId(""), time = Now();
+        string no = NewId(""), time = Program.Now();
         Exec("INSERT INTO CtrSign VALUES(@0,@1,@2,@3,@4)", no, S(s?["opter_no"]), S(s?["mac"]), S(s?["ip"]), time);
         return new JObject { ["signinoutb"] = new JObject { ["sign_time"] = time, ["sign_no"] = no } };
     }
@@ -162,7 +162,7 @@ FROM s;");
             throw No((kind == "1" ? "该人员已有未撤销的门诊挂号：" : "该人员已在院：") + no);
         string id = NewId("MD"), insutype = S(m["insutype"]) == "" ? S(p["insutype"]) : S(m["insutype"]);
         string medType = S(m["med_type"]) == "" ? (kind == "1" ? "11" : "21") : S(m["med_type"]);
-        string begn = S(m["begntime"]) == "" ? Now() : S(m["begntime"]);
+        string begn = S(m["begntime"]) == "" ? Program.Now() : S(m["begntime"]);
         Exec("INSERT INTO CtrVisit VALUES(@0,@1,@2,@3,@4,@5,@6,'',1,@7,@8,@9)", id, psn, no, kind, insutype, medType, begn,
             m.ToString(Formatting.None), (dise ?? new JArray()).ToString(Formatting.None), S(req["fixmedins_code"]));
         return new JObject { ["mdtrt_id"] = id, ["psn_no"] = psn, ["ipt_otp_no"] = no };
@@ -188,7 +188,7 @@ FROM s;");
         var dise = inp["diseinfo"] as JArray ?? new JArray();
         if (discharge && dise.Count == 0) throw No("出院诊断信息不能为空");
         Exec("UPDATE CtrVisit SET diseinfo=@1, endtime=@2, state=@3 WHERE mdtrt_id=@0", v["mdtrt_id"], dise.ToString(Formatting.None),
-            discharge ? (S(info["endtime"]) == "" ? Now() : S(info["endtime"])) : "", discharge ? 2 : 1);
+            discharge ? (S(info["endtime"]) == "" ? Program.Now() : S(info["endtime"])) : "", discharge ? 2 : 1);
         return new JObject();
     }
 
@@ -269,7 +269,7 @@ FROM s;");
         var r = Base(p);
         r.AddFirst(new JProperty("mdtrt_id", id));
         r.AddFirst(new JProperty("setl_id", NewId("ST")));
-        r["insutype"] = insutype; r["psn_type"] = p["psn_type"]; r["cvlserv_flag"] = p["cvlserv_flag"]; r["setl_time"] = Now();
+        r["insutype"] = insutype; r["psn_type"] = p["psn_type"]; r["cvlserv_flag"] = p["cvlserv_flag"]; r["setl_time"] = Program.Now();
         r["mdtrt_cert_type"] = S(d["mdtrt_cert_type"]); r["med_type"] = S(d["med_type"]) == "" ? S(v["med_type"]) : S(d["med_type"]);
         r["medfee_sumamt"] = sum; r["fulamt_ownpay_amt"] = ful; r["overlmt_selfpay"] = ovr; r["preselfpay_amt"] = pre;
         r["inscp_scp_amt"] = inscp; r["act_pay_dedc"] = 0m; r["hifp_pay"] = fund; r["pool_prop_selfpay"] = ratio;
@@ -302,7 +302,7 @@ FROM s;");
         var r = Base(p);
         r.AddFirst(new JProperty("mdtrt_id", NewId("MD")));
         r.AddFirst(new JProperty("setl_id", NewId("ST")));
-        r["insutype"] = p["insutype"]; r["psn_type"] = p["psn_type"]; r["setl_time"] = Now();
+        r["insutype"] = p["insutype"]; r["psn_type"] = p["psn_type"]; r["setl_time"] = Program.Now();
         r["mdtrt_cert_type"] = S(d["mdtrt_cert_type"]); r["med_type"] = S(d["ima_med_type"]); r["medfee_sumamt"] = pay;
         r["acct_pay"] = pay; r["psn_cash_pay"] = 0m; r["balc"] = balc - pay; r["clr_optins"] = p["insuplc_admdvs"];
         r["clr_way"] = "1"; r["clr_type"] = S(d["ima_med_type"]).StartsWith("2") ? "21" : "11"; r["medins_setl_id"] = S(req["msgid"]);
@@ -330,7 +330,7 @@ FROM s;");
             foreach (var pr in o.Properties().Where(x => (x.Value.Type == JTokenType.Float || x.Value.Type == JTokenType.Integer)
                 && x.Name != "balc" && x.Name != "age" && x.Name != "pool_prop_selfpay").ToList())
                 pr.Value = -M(pr.Value);
-        r["setl_id"] = NewId("ST"); r["setl_time"] = Now(); r["balc"] = balc;
+        r["setl_id"] = NewId("ST"); r["setl_time"] = Program.Now(); r["balc"] = balc;
         Save(req, infno, r, det, -1, id, S(s["main_setl_id"]) == "" ? null : S(s["main_setl_id"]));
         return new JObject { ["result"] = r, ["setldetail"] = det };
     }
@@ -389,7 +389,7 @@ FROM s;");
         // the result is named by its statement (hospital, first day, clearing type and organ): checking it again gives the same name
         string no = NewId("F"), name = "R" + S(req["fixmedins_code"]) + new string(S(d["stmt_begndate"]).Where(char.IsDigit).Take(8).ToArray())
             + S(d["clr_type"]) + S(d["setl_optins"]) + ".zip";
-        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, ms.ToArray(), Now());
+        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, ms.ToArray(), Program.Now());
         return new JObject { ["fileinfo"] = new JObject { ["file_qury_no"] = no, ["filename"] = name } };
     }
 
@@ -407,7 +407,7 @@ FROM s;");
     {
         var a = u?["in"] as JArray ?? throw No("上传文件内容不能为空");
         string no = NewId("F"), name = S(u["filename"]);
-        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, a.Select(x => unchecked((byte)(int)x)).ToArray(), Now());
+        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, a.Select(x => unchecked((byte)(int)x)).ToArray(), Program.Now());
         return new JObject { ["file_qury_no"] = no, ["filename"] = name };
     }
 
@@ -423,7 +423,7 @@ FROM s;");
     {
         string id = NewId(infno == "3203" ? "CA" : "YD"), ym = infno == "3203" ? S(d?["setlym"]) : S(d?["begndate"]).Replace("-", "");
         ym = ym.Length >= 6 ? ym.Substring(0, 6) : throw No("清算年月不正确");
-        Exec("INSERT INTO CtrClr VALUES(@0,@1,@2,@3,@4,1,@5)", id, infno, S(d["clr_type"]), ym, d.ToString(Formatting.None), Now());
+        Exec("INSERT INTO CtrClr VALUES(@0,@1,@2,@3,@4,1,@5)", id, infno, S(d["clr_type"]), ym, d.ToString(Formatting.None), Program.Now());
         return new JObject { ["result"] = infno == "3203" ? new JObject { ["clr_appy_evt_id"] = id } : new JObject { ["mon_setl_eid"] = id, ["data_ym"] = ym } };
     }
 
@@ -463,8 +463,8 @@ FROM s;");
         using (var z = new ZipArchive(ms, ZipArchiveMode.Create, true))
         using (var w = new StreamWriter(z.CreateEntry(Path.ChangeExtension(name, ".txt")).Open(), new UTF8Encoding(false)))
             foreach (var r in rows) w.Write(string.Join("\t", r.Properties().Select(x => S(x.Value))) + "\r\n");
-        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, ms.ToArray(), Now());
-        return new JObject { ["file_qury_no"] = no, ["filename"] = name, ["dld_end_time"] = Now(), ["data_cnt"] = rows.Count };
+        Exec("INSERT INTO CtrFile VALUES(@0,@1,@2,@3)", no, name, ms.ToArray(), Program.Now());
+        return new JObject { ["file_qury_no"] = no, ["filename"] = name, ["dld_end_time"] = Program.Now(), ["data_cnt"] = rows.Count };
     }
 
     // 1901 字典表查询: the seed dictionary, by type when one is given
@@ -555,33 +555,19 @@ FROM s;");
         return keys.TryGetValue(name, out var v) && v != "" ? v : throw No("EncrypInfo.ini 缺少 [WelriRenEncrypt] " + name);
     }
 
-    static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     static string NewId(string prefix) => prefix + DateTime.Now.ToString("yyyyMMddHHmmss") + (++seq % 10000).ToString("D4");
     static string S(JToken t) => t == null || t.Type == JTokenType.Null ? "" : t.ToString();
     static decimal D(JToken t) => S(t).Trim() == "" ? 0 : decimal.Parse(S(t), NumberStyles.Float, CultureInfo.InvariantCulture);
     static decimal M(JToken t) => Math.Round(D(t), 2);
 
-    static Microsoft.Data.Sqlite.SqliteCommand Cmd(string sql, object[] p)
+    // Positional @0, @1 … over Program's named-parameter Exec and Rows; tokens go as their text, decimals as REAL
+    static JObject Ps(object[] p)
     {
-        var c = Db.Conn.CreateCommand();
-        c.CommandText = sql;
-        for (int i = 0; i < p.Length; i++)
-            c.Parameters.AddWithValue("@" + i, p[i] is JToken j ? S(j) : p[i] is decimal m ? (double)m : p[i] ?? DBNull.Value);
-        return c;
+        var o = new JObject();
+        for (int i = 0; i < p.Length; i++) o[i.ToString()] = new JValue(p[i] is JToken j ? S(j) : p[i] is decimal m ? (double)m : p[i]);
+        return o;
     }
-    static int Exec(string sql, params object[] p) { using var c = Cmd(sql, p); return c.ExecuteNonQuery(); }
+    static int Exec(string sql, params object[] p) => Program.Exec(sql, Ps(p));
     static JObject Row(string sql, params object[] p) => Rows(sql, p).FirstOrDefault();
-    static List<JObject> Rows(string sql, params object[] p)
-    {
-        using var c = Cmd(sql, p);
-        using var r = c.ExecuteReader();
-        var l = new List<JObject>();
-        while (r.Read())
-        {
-            var o = new JObject();
-            for (int i = 0; i < r.FieldCount; i++) o[r.GetName(i)] = r.IsDBNull(i) ? JValue.CreateNull() : new JValue(r.GetValue(i));
-            l.Add(o);
-        }
-        return l;
-    }
+    static List<JObject> Rows(string sql, params object[] p) => Program.Rows(sql, Ps(p)).Cast<JObject>().ToList();
 }

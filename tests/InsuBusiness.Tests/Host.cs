@@ -69,6 +69,7 @@ namespace InsuBusiness.Tests
             var thread = new Thread(() =>
             {
                 int next = 0;
+                Answer message = OnMessage();
                 var seen = new HashSet<Form>();
                 EventHandler idle = (s, e) =>
                 {
@@ -80,11 +81,10 @@ namespace InsuBusiness.Tests
                             seen.Add(f);
                             answers[next++].Act(f);
                         }
-                        else if (f.GetType().Name == "MessageBoxForm")
+                        else if (message.Match(f))
                         {
                             seen.Add(f);
-                            Messages.Add((string)Field<object>(f, "msgbox_text"));
-                            f.Close();
+                            message.Act(f);
                         }
                     }
                 };
