@@ -1,5 +1,5 @@
-// What the HIS does: calls the named public method of SolbeRix.InsuBusiness with the text of a JSON file
-// and prints the reply.  Usage: HisHost.exe <method> <file.json>
+// What the HIS does: loads SolbeRix.InsuBusiness once and calls its named public methods in order, each with the text
+// of a JSON file, printing each reply.  Usage: HisHost.exe <method> <file.json> [<method> <file.json> ...]
 using System;
 using System.IO;
 
@@ -11,8 +11,11 @@ namespace HisHost
         private static void Main(string[] args)
         {
             SolbeRix.InsuBusiness business = new SolbeRix.InsuBusiness();
-            object reply = typeof(SolbeRix.InsuBusiness).GetMethod(args[0]).Invoke(business, new object[] { File.ReadAllText(args[1]) });
-            Console.WriteLine(reply);
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                object reply = typeof(SolbeRix.InsuBusiness).GetMethod(args[i]).Invoke(business, new object[] { File.ReadAllText(args[i + 1]) });
+                Console.WriteLine(reply);
+            }
         }
     }
 }
