@@ -94,6 +94,37 @@ namespace InsuBusiness.Tests
         }
 
         [Fact]
+        public void Batch_total_check_logs_each_summary_row_that_disagrees_with_its_particulars()
+        {
+            Screen(f =>
+            {
+                Summary(f, "519900");
+                Click(f, "btnBatchCheck");
+                string log = Field<RichTextBox>(f, "rtbCheckLog").Text.Trim();
+                Assert.StartsWith("【当前汇总】：险种：310，清算类别：11，清算机构：510000;对总账失败：医疗费总额不符（医药机构260，中心348）", log);
+                Assert.Single(log.Split('\n'));
+            });
+            Assert.Empty(Messages);
+        }
+
+        [Fact]
+        public void Batch_detail_check_runs_every_summary_row_down_to_the_last()
+        {
+            int checks = Sql("select * from MedInsu_Tables.TradeLog where infno = '3202'").Count;
+            Screen(f =>
+            {
+                Summary(f, "510000");
+                Click(f, "tsmCheckDetail_Batch");
+                DataTable summary = Grid(f, "dgvSettlSummary");
+                Assert.Equal(checks + summary.Rows.Count, Sql("select * from MedInsu_Tables.TradeLog where infno = '3202'").Count);
+                Assert.Equal("519900", summary.Rows[summary.Rows.Count - 1]["setl_optins"]);
+                Assert.Equal(new[] { "SETL-SEED-0006" }, Column(f, "dgvCenterSettlRec", "setl_id"));
+                Assert.Equal("当前所有汇总对明细账成功！", Field<RichTextBox>(f, "rtbCheckLog").Text.Trim());
+            });
+            Assert.Empty(Messages);
+        }
+
+        [Fact]
         public void Detail_check_3202_exports_zips_uploads_checks_downloads_unzips_and_shows_the_centres_result()
         {
             Screen(f =>

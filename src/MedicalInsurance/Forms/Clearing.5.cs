@@ -322,9 +322,7 @@ namespace MedicalInsurance.Forms
 
         private void tsmCheckDetail_Batch_Click(object sender, EventArgs e)
         {
-
-
-
+            batchCheck(true);
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)

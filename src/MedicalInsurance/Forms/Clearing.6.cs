@@ -202,10 +202,36 @@ namespace MedicalInsurance.Forms
         #endregion
 
         /// <summary>
-        /// 清除按钮
+        /// 批量对总账
         /// </summary>
         private void btnBatchCheck_Click(object sender, EventArgs e)
         {
+            batchCheck(false);
+        }
+
+        /// <summary>
+        /// 批量对总账或对明细账（滚动表格），失败的汇总记入对账日志
+        /// </summary>
+        private void batchCheck(bool detail)
+        {
+            var tb = (DataTable)dgvSettlSummary.DataSource;
+            var msg = "";
+            string checkName = detail ? "对明细账" : "对总账";
+            int LoseLineCount = 0;
+            for (int i = 0; i < tb.Rows.Count; i++)
+            {
+                dgvSettlSummary.CurrentCell = dgvSettlSummary.Rows[i].Cells[0];
+                if (detail ? queryHisSettlementInfo(out msg) != 0 || CheckDetail_Single(out msg) != 0 : Check_Single(out msg) != 0)
+                {
+                    string str1 = "【当前汇总】：险种：" + tb.Rows[i]["insutype"].ToString() + "，清算类别：" + tb.Rows[i]["clr_type"].ToString() + "，清算机构：" + tb.Rows[i]["setl_optins"].ToString();
+                    rtbCheckLog.AppendText(str1 + ";" + checkName + "失败：" + msg + "\r\n");
+                    LoseLineCount += 1;
+                }
+            }
+            if (LoseLineCount == 0)
+            {
+                rtbCheckLog.AppendText("当前所有汇总" + checkName + "成功！\r\n");
+            }
         }
 
         /// <summary>

@@ -329,16 +329,17 @@ namespace MedicalInsurance.Forms
             // 
             // btnClose
             // 
-            this.btnClose.Location = new System.Drawing.Point(235, 35);
+            this.btnClose.Location = new System.Drawing.Point(15, 80);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(100, 29);
             this.btnClose.Text = "关闭";
+            this.btnClose.Click += new System.EventHandler(this.btnClose_3_Click);
             // 
             // tbTmp
             // 
-            this.tbTmp.Location = new System.Drawing.Point(15, 82);
+            this.tbTmp.Location = new System.Drawing.Point(125, 82);
             this.tbTmp.Name = "tbTmp";
-            this.tbTmp.Size = new System.Drawing.Size(320, 21);
+            this.tbTmp.Size = new System.Drawing.Size(100, 21);
             // 
             // gbConditionSet
             // 
@@ -355,7 +356,7 @@ namespace MedicalInsurance.Forms
             this.gbConditionSet.Controls.Add(this.cbxValid);
             this.gbConditionSet.Dock = System.Windows.Forms.DockStyle.Left;
             this.gbConditionSet.Name = "gbConditionSet";
-            this.gbConditionSet.Size = new System.Drawing.Size(900, 130);
+            this.gbConditionSet.Size = new System.Drawing.Size(730, 130);
             this.gbConditionSet.Text = "查询条件";
             // 
             // cbgGroupSet
@@ -366,68 +367,68 @@ namespace MedicalInsurance.Forms
             "清算类别",
             "清算机构",
             "单据类型"});
-            this.cbgGroupSet.Location = new System.Drawing.Point(615, 20);
+            this.cbgGroupSet.Location = new System.Drawing.Point(560, 20);
             this.cbgGroupSet.Name = "cbgGroupSet";
-            this.cbgGroupSet.Size = new System.Drawing.Size(275, 100);
+            this.cbgGroupSet.Size = new System.Drawing.Size(165, 100);
             this.cbgGroupSet.Text = "分组";
             // 
             // uiLabel1
             // 
             this.uiLabel1.Location = new System.Drawing.Point(10, 38);
             this.uiLabel1.Name = "uiLabel1";
-            this.uiLabel1.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel1.Size = new System.Drawing.Size(60, 23);
             this.uiLabel1.Text = "接口";
             // 
             // cbxInterface
             // 
-            this.cbxInterface.Location = new System.Drawing.Point(75, 35);
+            this.cbxInterface.Location = new System.Drawing.Point(70, 35);
             this.cbxInterface.Name = "cbxInterface";
-            this.cbxInterface.Size = new System.Drawing.Size(130, 29);
+            this.cbxInterface.Size = new System.Drawing.Size(117, 29);
             // 
             // uiLabel2
             // 
-            this.uiLabel2.Location = new System.Drawing.Point(210, 38);
+            this.uiLabel2.Location = new System.Drawing.Point(192, 38);
             this.uiLabel2.Name = "uiLabel2";
-            this.uiLabel2.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel2.Size = new System.Drawing.Size(60, 23);
             this.uiLabel2.Text = "险种";
             // 
             // cbxInsuType
             // 
-            this.cbxInsuType.Location = new System.Drawing.Point(275, 35);
+            this.cbxInsuType.Location = new System.Drawing.Point(252, 35);
             this.cbxInsuType.Name = "cbxInsuType";
-            this.cbxInsuType.Size = new System.Drawing.Size(130, 29);
+            this.cbxInsuType.Size = new System.Drawing.Size(117, 29);
             // 
             // uiLabel3
             // 
-            this.uiLabel3.Location = new System.Drawing.Point(410, 38);
+            this.uiLabel3.Location = new System.Drawing.Point(374, 38);
             this.uiLabel3.Name = "uiLabel3";
-            this.uiLabel3.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel3.Size = new System.Drawing.Size(60, 23);
             this.uiLabel3.Text = "清算类别";
             // 
             // cbxClrType
             // 
-            this.cbxClrType.Location = new System.Drawing.Point(475, 35);
+            this.cbxClrType.Location = new System.Drawing.Point(434, 35);
             this.cbxClrType.Name = "cbxClrType";
-            this.cbxClrType.Size = new System.Drawing.Size(130, 29);
+            this.cbxClrType.Size = new System.Drawing.Size(117, 29);
             // 
             // uiLabel4
             // 
             this.uiLabel4.Location = new System.Drawing.Point(10, 83);
             this.uiLabel4.Name = "uiLabel4";
-            this.uiLabel4.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel4.Size = new System.Drawing.Size(60, 23);
             this.uiLabel4.Text = "清算机构";
             // 
             // tbSettlOption
             // 
-            this.tbSettlOption.Location = new System.Drawing.Point(75, 80);
+            this.tbSettlOption.Location = new System.Drawing.Point(70, 80);
             this.tbSettlOption.Name = "tbSettlOption";
-            this.tbSettlOption.Size = new System.Drawing.Size(130, 29);
+            this.tbSettlOption.Size = new System.Drawing.Size(117, 29);
             // 
             // uiLabel5
             // 
-            this.uiLabel5.Location = new System.Drawing.Point(210, 83);
+            this.uiLabel5.Location = new System.Drawing.Point(192, 83);
             this.uiLabel5.Name = "uiLabel5";
-            this.uiLabel5.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel5.Size = new System.Drawing.Size(60, 23);
             this.uiLabel5.Text = "有效标志";
             // 
             // cbxValid
@@ -436,9 +437,9 @@ namespace MedicalInsurance.Forms
             "全部",
             "有效",
             "无效"});
-            this.cbxValid.Location = new System.Drawing.Point(275, 80);
+            this.cbxValid.Location = new System.Drawing.Point(252, 80);
             this.cbxValid.Name = "cbxValid";
-            this.cbxValid.Size = new System.Drawing.Size(130, 29);
+            this.cbxValid.Size = new System.Drawing.Size(117, 29);
             // 
             // gbDateTime
             // 
@@ -448,7 +449,7 @@ namespace MedicalInsurance.Forms
             this.gbDateTime.Controls.Add(this.btnAddOneDay);
             this.gbDateTime.Dock = System.Windows.Forms.DockStyle.Left;
             this.gbDateTime.Name = "gbDateTime";
-            this.gbDateTime.Size = new System.Drawing.Size(330, 130);
+            this.gbDateTime.Size = new System.Drawing.Size(305, 130);
             this.gbDateTime.Text = "起止时间";
             // 
             // dpST
@@ -465,7 +466,7 @@ namespace MedicalInsurance.Forms
             // 
             this.btnReduceOndDay.Location = new System.Drawing.Point(225, 35);
             this.btnReduceOndDay.Name = "btnReduceOndDay";
-            this.btnReduceOndDay.Size = new System.Drawing.Size(100, 29);
+            this.btnReduceOndDay.Size = new System.Drawing.Size(70, 29);
             this.btnReduceOndDay.Text = "-1天";
             this.btnReduceOndDay.Click += new System.EventHandler(this.btnReduceOndDay_Click);
             // 
@@ -473,7 +474,7 @@ namespace MedicalInsurance.Forms
             // 
             this.btnAddOneDay.Location = new System.Drawing.Point(225, 80);
             this.btnAddOneDay.Name = "btnAddOneDay";
-            this.btnAddOneDay.Size = new System.Drawing.Size(100, 29);
+            this.btnAddOneDay.Size = new System.Drawing.Size(70, 29);
             this.btnAddOneDay.Text = "+1天";
             this.btnAddOneDay.Click += new System.EventHandler(this.btnAddOneDay_Click);
             // 
@@ -567,10 +568,11 @@ namespace MedicalInsurance.Forms
             // 
             // btnClose_2
             // 
-            this.btnClose_2.Location = new System.Drawing.Point(235, 35);
+            this.btnClose_2.Location = new System.Drawing.Point(15, 80);
             this.btnClose_2.Name = "btnClose_2";
             this.btnClose_2.Size = new System.Drawing.Size(100, 29);
             this.btnClose_2.Text = "关闭";
+            this.btnClose_2.Click += new System.EventHandler(this.btnClose_3_Click);
             // 
             // uiGroupBox2
             // 
@@ -592,79 +594,79 @@ namespace MedicalInsurance.Forms
             this.uiGroupBox2.Controls.Add(this.tbInsuPlc);
             this.uiGroupBox2.Dock = System.Windows.Forms.DockStyle.Left;
             this.uiGroupBox2.Name = "uiGroupBox2";
-            this.uiGroupBox2.Size = new System.Drawing.Size(820, 130);
+            this.uiGroupBox2.Size = new System.Drawing.Size(730, 130);
             this.uiGroupBox2.Text = "查询条件";
             // 
             // uiLabel6
             // 
             this.uiLabel6.Location = new System.Drawing.Point(10, 38);
             this.uiLabel6.Name = "uiLabel6";
-            this.uiLabel6.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel6.Size = new System.Drawing.Size(60, 23);
             this.uiLabel6.Text = "接口";
             // 
             // cbInterface_2
             // 
-            this.cbInterface_2.Location = new System.Drawing.Point(75, 35);
+            this.cbInterface_2.Location = new System.Drawing.Point(70, 35);
             this.cbInterface_2.Name = "cbInterface_2";
-            this.cbInterface_2.Size = new System.Drawing.Size(130, 29);
+            this.cbInterface_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel7
             // 
-            this.uiLabel7.Location = new System.Drawing.Point(210, 38);
+            this.uiLabel7.Location = new System.Drawing.Point(190, 38);
             this.uiLabel7.Name = "uiLabel7";
-            this.uiLabel7.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel7.Size = new System.Drawing.Size(60, 23);
             this.uiLabel7.Text = "险种";
             // 
             // cbInsutype_2
             // 
-            this.cbInsutype_2.Location = new System.Drawing.Point(275, 35);
+            this.cbInsutype_2.Location = new System.Drawing.Point(250, 35);
             this.cbInsutype_2.Name = "cbInsutype_2";
-            this.cbInsutype_2.Size = new System.Drawing.Size(130, 29);
+            this.cbInsutype_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel8
             // 
-            this.uiLabel8.Location = new System.Drawing.Point(410, 38);
+            this.uiLabel8.Location = new System.Drawing.Point(370, 38);
             this.uiLabel8.Name = "uiLabel8";
-            this.uiLabel8.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel8.Size = new System.Drawing.Size(60, 23);
             this.uiLabel8.Text = "清算类别";
             // 
             // cbClrType_2
             // 
-            this.cbClrType_2.Location = new System.Drawing.Point(475, 35);
+            this.cbClrType_2.Location = new System.Drawing.Point(430, 35);
             this.cbClrType_2.Name = "cbClrType_2";
-            this.cbClrType_2.Size = new System.Drawing.Size(130, 29);
+            this.cbClrType_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel11
             // 
-            this.uiLabel11.Location = new System.Drawing.Point(610, 38);
+            this.uiLabel11.Location = new System.Drawing.Point(550, 38);
             this.uiLabel11.Name = "uiLabel11";
-            this.uiLabel11.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel11.Size = new System.Drawing.Size(60, 23);
             this.uiLabel11.Text = "清算方式";
             // 
             // cbClrWay_2
             // 
-            this.cbClrWay_2.Location = new System.Drawing.Point(675, 35);
+            this.cbClrWay_2.Location = new System.Drawing.Point(610, 35);
             this.cbClrWay_2.Name = "cbClrWay_2";
-            this.cbClrWay_2.Size = new System.Drawing.Size(130, 29);
+            this.cbClrWay_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel9
             // 
             this.uiLabel9.Location = new System.Drawing.Point(10, 83);
             this.uiLabel9.Name = "uiLabel9";
-            this.uiLabel9.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel9.Size = new System.Drawing.Size(60, 23);
             this.uiLabel9.Text = "清算机构";
             // 
             // tbSettlOption_2
             // 
-            this.tbSettlOption_2.Location = new System.Drawing.Point(75, 80);
+            this.tbSettlOption_2.Location = new System.Drawing.Point(70, 80);
             this.tbSettlOption_2.Name = "tbSettlOption_2";
-            this.tbSettlOption_2.Size = new System.Drawing.Size(130, 29);
+            this.tbSettlOption_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel10
             // 
-            this.uiLabel10.Location = new System.Drawing.Point(210, 83);
+            this.uiLabel10.Location = new System.Drawing.Point(190, 83);
             this.uiLabel10.Name = "uiLabel10";
-            this.uiLabel10.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel10.Size = new System.Drawing.Size(60, 23);
             this.uiLabel10.Text = "有效标志";
             // 
             // cbValid_2
@@ -673,15 +675,15 @@ namespace MedicalInsurance.Forms
             "全部",
             "有效",
             "无效"});
-            this.cbValid_2.Location = new System.Drawing.Point(275, 80);
+            this.cbValid_2.Location = new System.Drawing.Point(250, 80);
             this.cbValid_2.Name = "cbValid_2";
-            this.cbValid_2.Size = new System.Drawing.Size(130, 29);
+            this.cbValid_2.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel19
             // 
-            this.uiLabel19.Location = new System.Drawing.Point(410, 83);
+            this.uiLabel19.Location = new System.Drawing.Point(370, 83);
             this.uiLabel19.Name = "uiLabel19";
-            this.uiLabel19.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel19.Size = new System.Drawing.Size(60, 23);
             this.uiLabel19.Text = "异地标志";
             // 
             // cbOtherPlaceFlag
@@ -690,22 +692,22 @@ namespace MedicalInsurance.Forms
             "全部",
             "异地",
             "本地"});
-            this.cbOtherPlaceFlag.Location = new System.Drawing.Point(475, 80);
+            this.cbOtherPlaceFlag.Location = new System.Drawing.Point(430, 80);
             this.cbOtherPlaceFlag.Name = "cbOtherPlaceFlag";
-            this.cbOtherPlaceFlag.Size = new System.Drawing.Size(130, 29);
+            this.cbOtherPlaceFlag.Size = new System.Drawing.Size(115, 29);
             // 
             // uiLabel18
             // 
-            this.uiLabel18.Location = new System.Drawing.Point(610, 83);
+            this.uiLabel18.Location = new System.Drawing.Point(550, 83);
             this.uiLabel18.Name = "uiLabel18";
-            this.uiLabel18.Size = new System.Drawing.Size(65, 23);
+            this.uiLabel18.Size = new System.Drawing.Size(60, 23);
             this.uiLabel18.Text = "参保地";
             // 
             // tbInsuPlc
             // 
-            this.tbInsuPlc.Location = new System.Drawing.Point(675, 80);
+            this.tbInsuPlc.Location = new System.Drawing.Point(610, 80);
             this.tbInsuPlc.Name = "tbInsuPlc";
-            this.tbInsuPlc.Size = new System.Drawing.Size(130, 29);
+            this.tbInsuPlc.Size = new System.Drawing.Size(115, 29);
             // 
             // uiGroupBox4
             // 
@@ -715,7 +717,7 @@ namespace MedicalInsurance.Forms
             this.uiGroupBox4.Controls.Add(this.btnAddMonth);
             this.uiGroupBox4.Dock = System.Windows.Forms.DockStyle.Left;
             this.uiGroupBox4.Name = "uiGroupBox4";
-            this.uiGroupBox4.Size = new System.Drawing.Size(330, 130);
+            this.uiGroupBox4.Size = new System.Drawing.Size(305, 130);
             this.uiGroupBox4.Text = "起止时间";
             // 
             // dpST_2
@@ -732,7 +734,7 @@ namespace MedicalInsurance.Forms
             // 
             this.btnReduceMonth.Location = new System.Drawing.Point(225, 35);
             this.btnReduceMonth.Name = "btnReduceMonth";
-            this.btnReduceMonth.Size = new System.Drawing.Size(100, 29);
+            this.btnReduceMonth.Size = new System.Drawing.Size(70, 29);
             this.btnReduceMonth.Text = "-1月";
             this.btnReduceMonth.Click += new System.EventHandler(this.btnReduceMonth_Click);
             // 
@@ -740,7 +742,7 @@ namespace MedicalInsurance.Forms
             // 
             this.btnAddMonth.Location = new System.Drawing.Point(225, 80);
             this.btnAddMonth.Name = "btnAddMonth";
-            this.btnAddMonth.Size = new System.Drawing.Size(100, 29);
+            this.btnAddMonth.Size = new System.Drawing.Size(70, 29);
             this.btnAddMonth.Text = "+1月";
             this.btnAddMonth.Click += new System.EventHandler(this.btnAddMonth_Click);
             // 
@@ -956,6 +958,7 @@ namespace MedicalInsurance.Forms
             this.uiButton1.Name = "uiButton1";
             this.uiButton1.Size = new System.Drawing.Size(100, 29);
             this.uiButton1.Text = "关闭";
+            this.uiButton1.Click += new System.EventHandler(this.btnClose_3_Click);
             // 
             // uiGroupBox7
             // 
@@ -1079,6 +1082,7 @@ namespace MedicalInsurance.Forms
             // 
             this.tsmCheck_Batch.Name = "tsmCheck_Batch";
             this.tsmCheck_Batch.Text = "批量对总账";
+            this.tsmCheck_Batch.Click += new System.EventHandler(this.btnBatchCheck_Click);
             // 
             // tsmCheckDetail_Batch
             // 
