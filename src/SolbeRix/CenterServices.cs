@@ -33,6 +33,7 @@ namespace SolbeRix
             {
                 writer = null;
                 GlobalVariables.writeLog("连接服务器失败!");
+                return new JObject { { "infcode", -1 }, { "err_msg", "连接服务器失败!" } }.ToString();
             }
             writer.Write(payload, 0, payload.Length);
             writer.Close();
@@ -44,6 +45,7 @@ namespace SolbeRix
             catch (WebException ex)
             {
                 response = ex.Response as HttpWebResponse;
+                if (response == null) return new JObject { { "infcode", -1 }, { "err_msg", ex.Message } }.ToString();
             }
             Stream s = response.GetResponseStream();
             StreamReader sRead = new StreamReader(s);
@@ -56,6 +58,7 @@ namespace SolbeRix
         {
             string err = String.Empty;
             int errCode = 0;
+            FileStream orgin = null;
             try
             {
                 GlobalVariables.writeLog("CenterServices.Download入参:" + strParams);
@@ -75,7 +78,7 @@ namespace SolbeRix
                 {
                     System.IO.File.Delete(filePath);
                 }
-                FileStream orgin = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                orgin = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
                 string URL = url;
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
                 request.Method = "POST";
@@ -94,6 +97,7 @@ namespace SolbeRix
                     writer = null;
                     errCode = -100;
                     err = "连接服务器失败!";
+                    throw new Exception(err);
                 }
                 writer.Write(payload, 0, payload.Length);
                 writer.Close();
@@ -118,6 +122,7 @@ namespace SolbeRix
             }
             catch(Exception ex)
             {
+                if (orgin != null) orgin.Close();
                 errCode = -100;
                 err = ex.Message;
                 dynamic Json = new JObject();

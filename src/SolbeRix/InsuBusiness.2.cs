@@ -163,7 +163,7 @@ namespace SolbeRix
                             // carry an "output" property. If it doesn't, Property returns null and
                             // the outer catch turns the call into a -100 GetPatientInfo error.
                             joRetVerificationCode.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
-                            return JsonHelper.getIrisReturnJson(errorCode, errorMessage, joRetVerificationCode).ToString();
+                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, joRetVerificationCode).ToString();
                         }
                     case "Z1":
                         {
@@ -267,7 +267,7 @@ namespace SolbeRix
                             // The same ordering applies as in the outpatient path:
                             // selectedInsuInfo, certInfo, output.
                             ja1101.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
-                            return JsonHelper.getIrisReturnJson(errorCode, errorMessage, ja1101).ToString();
+                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, ja1101).ToString();
                         }
                 }
 

@@ -71,9 +71,8 @@ namespace SolbeRix
                             GlobalVariables.business_type = "01101"; string mainAdmDr = JsonHelper.getJsonValue(patientInfo, "admID");
                             string hospitalDr = JsonHelper.getJsonValue(patientInfo, "admID");
 
-                            // These locals keep their empty defaults. insuType is sent to service
-                            // 2201 as the insutype still empty; the dialog's own fields are used
-                            // later instead.
+                            // These locals keep their empty defaults; the dialog's own fields
+                            // (insuType and the diagnosis) are what is sent.
                             string diseCodg = ""; string diseName = ""; string insuType = ""; string med_type = ""; string psn_setlway = "";
 
                             //获取读卡读磁数据
@@ -127,14 +126,14 @@ namespace SolbeRix
                             // or renumbering, unlike the Z2 and Z6 paths.
                             fmOutpatientRegistration.DtDiagnose = (DataTable)getRegInfo["diseinfo"].ToObject(typeof(DataTable));
                             //(i.e. pressing an OK button sets this property to DialogResult.OK and then closes the dialog)
+                            // The preselected row (row 0 with no match) is the default; the
+                            // staff's choice in the dialog replaces it.
+                            fmOutpatientRegistration.insuType = dt.Rows[insuComIndex]["Code"].ToString();
                             if (fmOutpatientRegistration.ShowDialog() == DialogResult.OK)
                             {
-                                // After OK this overwrites the staff's choice with the preselected
-                                // row. With no match, that is row 0's code.
-                                fmOutpatientRegistration.insuType = dt.Rows[insuComIndex]["Code"].ToString();
                                 dynamic inputvalue = new JObject();
                                 inputvalue.psn_no = GlobalVariables.psn_no;
-                                inputvalue.insutype = insuType;
+                                inputvalue.insutype = fmOutpatientRegistration.insuType;
                                 inputvalue.begntime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                 inputvalue.mdtrt_cert_type = GlobalVariables.mdtrt_cert_type;
                                 inputvalue.mdtrt_cert_no = GlobalVariables.mdtrt_cert_no;
@@ -148,7 +147,7 @@ namespace SolbeRix
                                 // registration.
                                 inputvalue.caty = "72";
                                 dynamic inputParam = new JObject(); inputParam.data = inputvalue; dynamic setp2201 = invoker.InvokeCenterService("2201", inputParam.ToString());
-                                if (JsonHelper.parseCenterReturnJson(setp2201, out errorMessage) != 0)
+                                if ((errorCode = JsonHelper.parseCenterReturnJson(setp2201, out errorMessage)) != 0)
                                 {
                                     result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setp2201).ToString();
                                     MessageBox.Show(result);
@@ -176,7 +175,7 @@ namespace SolbeRix
                                 // failure leaves the two sides out of step, which is why the
                                 // message asks the staff to contact an administrator rather than
                                 // retry.
-                                if (JsonHelper.parseBusinessJson(saveData, out errorMessage) != 0)
+                                if ((errorCode = JsonHelper.parseBusinessJson(saveData, out errorMessage)) != 0)
                                 {
                                     errorMessage = "中心登记成功但医保平台保存失败，请联系管理员！" + errorMessage;
                                     result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, inputParam).ToString();
@@ -220,10 +219,10 @@ namespace SolbeRix
                                 request_dscginfo.insuplc_admdvs = JsonHelper.getJsonValue(certInfo, "insuplc_admdvs");
                                 request_dscginfo.mdtrtarea_admvs = GlobalVariables.hospitalAreaCode;
                                 setp2404.dscginfo = request_dscginfo; setp2404.diseinfo = dicInfo;
-                                // The response from 2203A is not checked. result stays empty on
-                                // this path, so success and failure of this call both return an
-                                // empty string.
+                                // The reply of 2203A is the reply of the registration.
                                 JObject retData = invoker.InvokeCenterService("2203A", ((object)setp2404).ToString());
+                                errorCode = JsonHelper.parseCenterReturnJson(retData, out errorMessage);
+                                result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, retData).ToString();
                             }
                         }
                         break;
@@ -244,7 +243,7 @@ namespace SolbeRix
                             // The centre's cancellation (2202) goes first. If it fails, the local
                             // record is left untouched, so the two sides stay consistent.
                             JObject setRetData = invoker.InvokeCenterService("2202", ((object)data).ToString());
-                            if (JsonHelper.parseCenterReturnJson(setRetData, out errorMessage) != 0)
+                            if ((errorCode = JsonHelper.parseCenterReturnJson(setRetData, out errorMessage)) != 0)
                             {
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
                                 return result;
@@ -288,7 +287,7 @@ namespace SolbeRix
                             HisBusiness hisBusiness = new HisBusiness();
                             // The name on the insurance card must match the HIS patient before
                             // admission. A mismatch returns before any centre call is made.
-                            if (hisBusiness.checkName(JsonHelper.getJsonValue(patientInfoBaseInfo, "psn_name"), out errorMessage) != 0)
+                            if ((errorCode = hisBusiness.checkName(JsonHelper.getJsonValue(patientInfoBaseInfo, "psn_name"), out errorMessage)) != 0)
                             {
                                 result = JsonHelper.getIrisExceptionJson(errorCode, "入院登记姓名核对", errorMessage).ToString();
                                 return result;
@@ -544,7 +543,7 @@ namespace SolbeRix
                                     paramIns.Add("interfaceDr", GlobalVariables.interfaceDr);
                                     paramIns.Add("billID", billID);
                                     JObject registerData = iServices.sendRegisterInfoToHis(paramIns, session);
-                                    if (JsonHelper.parseBusinessJson(registerData, out errorMessage) != 0)
+                                    if ((errorCode = JsonHelper.parseBusinessJson(registerData, out errorMessage)) != 0)
                                     {
                                         errorMessage = "中心登记成功但云HIS平台保存失败，请联系管理员！" + errorMessage;
                                         result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
@@ -558,8 +557,8 @@ namespace SolbeRix
                                     errorCode = int.Parse(setRetData["infcode"].ToString());
                                     errorMessage = setRetData["err_msg"].ToString();
                                 }
-                                // On success, errorCode and errorMessage are whatever an earlier
-                                // step left in these shared fields.
+                                // On success, errorCode is the HIS save's 0 and errorMessage its
+                                // empty text.
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
                                 return result;
                             }
@@ -614,7 +613,7 @@ namespace SolbeRix
                             requestData.billID = billID;
                             dynamic requestCloudData = invoker.invokeHISService(JsonHelper.getIrisServiceInparamBaseJson("05110004", requestData, session).ToString()
                                 , "取消登记(HIS服务)");
-                            if (JsonHelper.parseBusinessJson(requestCloudData, out errorMessage) != 0)
+                            if ((errorCode = JsonHelper.parseBusinessJson(requestCloudData, out errorMessage)) != 0)
                             {
                                 // This message says "registration" although this step is the HIS
                                 // side of a cancellation.
@@ -653,6 +652,11 @@ namespace SolbeRix
                             // and certificate, so discharge does not depend on a fresh card read.
                             // Certificate type and number fill both the mdtrt and psn globals.
                             JObject mdtrtinfoData = invoker.invokeInsuService(JsonHelper.getIrisServiceInparamBaseJson("09010050", mdtrtinfo).ToString(), "获取登记信息");
+                            if ((errorCode = JsonHelper.parseBusinessJson(mdtrtinfoData, out errorMessage)) != 0)
+                            {
+                                result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, mdtrtinfoData).ToString();
+                                return result;
+                            }
                             GlobalVariables.med_type = JsonHelper.getJsonValue(mdtrtinfoData, "data.MedicalType"); GlobalVariables.insutype = JsonHelper.getJsonValue(mdtrtinfoData, "data.InsuType");
                             GlobalVariables.mdtrt_cert_type = JsonHelper.getJsonValue(mdtrtinfoData, "data.CertificateType");
                             GlobalVariables.mdtrt_cert_no = JsonHelper.getJsonValue(mdtrtinfoData, "data.CertificateNO");
@@ -844,7 +848,7 @@ namespace SolbeRix
                                 }
                                 // Discharge updates only the centre. Neither the insurance
                                 // platform nor the HIS is written on this path.
-                                result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
+                                result = JsonHelper.getIrisReturnJson(0, errorMessage, setRetData).ToString();
                             }
                         }
                         break;
@@ -865,7 +869,7 @@ namespace SolbeRix
                             // Cancelling a discharge (2405) touches only the centre. Neither the
                             // platform nor the HIS is updated.
                             JObject setRetData = invoker.InvokeCenterService("2405", ((object)inputParam).ToString());
-                            if (JsonHelper.parseCenterReturnJson(setRetData, out errorMessage) != 0)
+                            if ((errorCode = JsonHelper.parseCenterReturnJson(setRetData, out errorMessage)) != 0)
                             {
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
                                 return result;

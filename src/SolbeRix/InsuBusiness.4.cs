@@ -185,6 +185,7 @@ namespace SolbeRix
                         JArray feeDetails = JArray.FromObject(feeInfo["data"]);
                         int batchSize = 50;
                         JArray batch = new JArray();
+                        bool batchRejected = false;
                         for (int i = 0; i < feeDetails.Count; i++)
                         {
                             batch.Add(feeDetails[i]);
@@ -199,7 +200,7 @@ namespace SolbeRix
                                 returnInfo = invoker.InvokeCenterService("2301", uploadInput.ToString());
                                 if (returnInfo["infcode"].ToString() == "0")
                                 {
-                                    InsuResult = JsonHelper.getIrisReturnJson(0, "", returnInfo).ToString();
+                                    if (!batchRejected) InsuResult = JsonHelper.getIrisReturnJson(0, "", returnInfo).ToString();
 
                                     inputInfo = new JObject();
                                     inputInfo.code = "09010046";
@@ -241,9 +242,9 @@ namespace SolbeRix
                                 }
                                 else
                                 {
-                                    // A rejected batch does not stop the loop. InsuResult is
-                                    // overwritten by each later batch, so the caller only sees the
-                                    // outcome of the last batch sent.
+                                    // A rejected batch does not stop the loop. Its error stays in
+                                    // InsuResult; a later accepted batch does not overwrite it.
+                                    batchRejected = true;
                                     InsuResult = JsonHelper.getIrisReturnJson(-100, returnInfo["err_msg"].ToString(), returnInfo).ToString();
                                     MessageBox.Show("上传失败：  " + returnInfo["err_msg"].ToString());
                                 }

@@ -46,7 +46,7 @@ namespace SolbeRix
                     OutResult = JsonHelper.getIrisExceptionJson(-1, "签到异常", (string)OutData["err_msg"]).ToString();
                     return OutResult;
                 }
-                OutResult = JsonHelper.getIrisReturnJson(errorCode, errorMessage, OutData).ToString();
+                OutResult = JsonHelper.getIrisReturnJson(0, errorMessage, OutData).ToString();
 
                 MedicalInsurance.Common.GlobalVariables.writeLog(OutData.ToString());
                 return OutResult;

@@ -117,7 +117,7 @@ namespace SolbeRix
         {
             if (WelriRenComType != null)
             {
-                WelriRenComInstance = Activator.CreateInstance(WelriRenComType);
+                if (WelriRenComInstance == null) WelriRenComInstance = Activator.CreateInstance(WelriRenComType);
                 if (WelriRenComInstance != null)
                 {
                     GlobalVariables.writeLog("实例创建成功,准备调用Call服务");

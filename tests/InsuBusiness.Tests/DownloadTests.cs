@@ -36,6 +36,15 @@ namespace InsuBusiness.Tests
             Assert.Contains(list, d => (string)d["value"] == "310" && (string)d["label"] == "职工基本医疗保险");
         }
 
+        // A centre that cannot be reached gives the centre-style refusal that Download reports, not a null reference.
+        [Fact]
+        public void The_centre_post_reports_a_centre_that_cannot_be_reached()
+        {
+            object services = Activator.CreateInstance(typeof(SolbeRix.InsuBusiness).Assembly.GetType("SolbeRix.CenterServices"), true);
+            string reply = (string)services.GetType().GetMethod("Post").Invoke(services, new object[] { "http://127.0.0.1:1/center", "{}" });
+            Assert.Equal("连接服务器失败!", (string)JObject.Parse(reply)["err_msg"]);
+        }
+
         static JObject Param(string type, string funNO, JObject data) => new JObject { ["businessType"] = type, ["funNO"] = funNO, ["data"] = data };
     }
 }

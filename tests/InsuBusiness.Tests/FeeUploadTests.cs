@@ -23,6 +23,22 @@ namespace InsuBusiness.Tests
             Assert.Equal("03", (string)Row($"select chrgitm_lv from MedInsu_Tables.FeeDetail where MdtrtID = '{id}' and medins_list_codg = 'C0001'")["chrgitm_lv"]);
         }
 
+        // A HIS fee row with no record ID makes the centre refuse the first batch; the second one it takes.
+        [Fact]
+        public void Z3_with_a_refused_batch_reports_the_refusal_though_a_later_batch_is_taken()
+        {
+            string id = Open("1001");
+            Sql("insert into HisFee select AdmID, billID, '', hisItemCode, hisItemName, qty, price, amount, deptCode, deptName, drCode, drName, occurTime from HisFee where AdmID = '1001' limit 1");
+            try
+            {
+                JObject reply = Call("FeeUpload", HisInput("Z3", Param("1001", id)));
+                Assert.Equal(-100, (int)reply["errorCode"]);
+                Assert.Equal("费用明细流水号不能为空", (string)reply["errorMessage"]);
+                Assert.Equal(7L, Count($"CtrFee where mdtrt_id = '{id}'"));
+            }
+            finally { Sql("delete from HisFee where AdmID = '1001' and recordID = ''"); }
+        }
+
         [Fact]
         public void Z3C_takes_the_uploaded_fees_back()
         {

@@ -18,14 +18,49 @@ namespace InsuBusiness.Tests
             JObject visit = Row("select * from CtrVisit where ipt_otp_no = '2001' and kind = '1' and state = 1");
             try
             {
-                Assert.Equal("", (string)reply["raw"] ?? (string)reply["errorMessage"]);
+                Assert.Equal(0, (int)reply["errorCode"]);
                 Assert.Equal(Zhang, (string)visit["psn_no"]);
+                Assert.Equal("310", (string)JObject.Parse((string)visit["mdtrtinfo"])["insutype"]);
                 Assert.Equal("J02.900", (string)JArray.Parse((string)visit["diseinfo"])[0]["diag_code"]);
                 JObject reg = Row($"select * from MedInsu_Tables.Register where InsuRegID = '{visit["mdtrt_id"]}'");
                 Assert.Equal("2001", (string)reg["AdmID"]);
                 Assert.Equal(1L, (long)reg["ValidFlag"]);
             }
             finally { if (visit != null) Centre("2202", new JObject { ["data"] = new JObject { ["mdtrt_id"] = visit["mdtrt_id"] } }); }
+        }
+
+        [Fact]
+        public void M2_registers_the_insurance_type_the_cashier_picks()
+        {
+            MedicalInsurance.Common.GlobalVariables.psn_no = "";
+            JObject card = Read("M1");
+            Answer pick = On<OutpatientRegistration>(f => { Field<System.Windows.Forms.ComboBox>(f, "dblkcbxInsuranceType").SelectedValue = "390"; Click(f, "btOK"); });
+            Call("Register", HisInput("M2", new JObject { ["admID"] = "2001", ["patientInfo"] = card["result"] }), pick);
+            JObject visit = Row("select * from CtrVisit where ipt_otp_no = '2001' and kind = '1' and state = 1");
+            try
+            {
+                Assert.Equal("390", (string)visit["insutype"]);
+                Assert.Equal("390", (string)Row($"select InsuType from MedInsu_Tables.Register where InsuRegID = '{visit["mdtrt_id"]}'")["InsuType"]);
+            }
+            finally { if (visit != null) Centre("2202", new JObject { ["data"] = new JObject { ["mdtrt_id"] = visit["mdtrt_id"] } }); }
+        }
+
+        // M2 and M2C refused by the centre give the centre's code, not the 0 a fresh InsuBusiness starts with.
+        [Fact]
+        public void M2_and_M2C_refused_by_the_centre_give_its_code()
+        {
+            MedicalInsurance.Common.GlobalVariables.psn_no = "";
+            JObject card = Read("M1");
+            string open = (string)Centre("2201", new JObject { ["data"] = new JObject { ["psn_no"] = Zhang, ["ipt_otp_no"] = "2001" } }).SelectToken("output.data.mdtrt_id");
+            try
+            {
+                JObject reply = Call("Register", HisInput("M2", new JObject { ["admID"] = "2001", ["patientInfo"] = card["result"] }), Ok<OutpatientRegistration>());
+                Assert.Equal(-1, (int)reply["errorCode"]);
+                Assert.Equal("该人员已有未撤销的门诊挂号：2001", (string)reply["errorMessage"]);
+            }
+            finally { Centre("2202", new JObject { ["data"] = new JObject { ["mdtrt_id"] = open } }); }
+            JObject cancel = Call("Register", HisInput("M2C", new JObject { ["admID"] = "2001", ["mdtrt_id"] = open, ["psn_no"] = Zhang }));
+            Assert.Equal(-1, (int)cancel["errorCode"]);
         }
 
         [Fact]
@@ -130,6 +165,7 @@ namespace InsuBusiness.Tests
         {
             JObject reply = Admit("1001", new Answer[0], Read("Z1", "李四", "110101198502025678", "120100"));
             Assert.Equal("入院登记姓名核对提示：患者姓名(张三)与参保人姓名(李四)不一致，请检查！", (string)reply["errorMessage"]);
+            Assert.Equal(-1, (int)reply["errorCode"]);
             Assert.Null(Row($"select * from CtrVisit where psn_no = '{Li}' and ipt_otp_no = 'ZY1001'"));
         }
 
@@ -156,6 +192,27 @@ namespace InsuBusiness.Tests
                 Assert.Equal(regs, Sql("select * from MedInsu_Tables.Register where AdmID = '1003'").Count);
             }
             finally { Discharge(open); }
+        }
+
+        // The HIS keeps one InsuBusiness: a refusal before must not turn a later admission or discharge into an error.
+        [Fact]
+        public void Z2_and_Z6_after_a_refused_call_on_the_same_InsuBusiness_give_code_0()
+        {
+            var his = new SolbeRix.InsuBusiness();
+            JObject refused = HisInput("Z2C", new JObject { ["admID"] = "1001", ["mdtrt_id"] = "MD-NONE", ["psn_no"] = Zhang, ["billID"] = "B1001" });
+            JObject card = Read("Z1");
+            Card();
+            Assert.Equal(-1, (int)JObject.Parse(Run(() => his.Register(refused.ToString())))["errorCode"]);
+            var admit = Input("Z2", new JObject { ["admID"] = "1001", ["billID"] = "B1001", ["patientInfo"] = card["result"] });
+            JObject reply = JObject.Parse(Run(() => his.Register(admit.ToString()), Ok<OutpatientRegistration>()));
+            string id = (string)reply.SelectToken("result.output.result.mdtrt_id");
+            try
+            {
+                Assert.Equal(0, (int)reply["errorCode"]);
+                Assert.Equal(-1, (int)JObject.Parse(Run(() => his.Register(refused.ToString())))["errorCode"]);
+                Assert.Equal(0, (int)JObject.Parse(Run(() => his.Register(Z6Input("1001", id, Zhang).ToString()), Ok<OutpatientRegistration>()))["errorCode"]);
+            }
+            finally { Discharge(id); }
         }
 
         [Fact]
