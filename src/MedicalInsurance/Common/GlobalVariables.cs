@@ -436,8 +436,8 @@ namespace MedicalInsurance.Common
             hospitalDr = int.Parse(joInParam["hospitalDr"].ToString());
             interfaceDr = int.Parse(joInParam["InterfaceDr"].ToString());
             hospitalName = joInParam["hospitalName"].ToString();
-            operatorNO = joInParam["hospitalDr"].ToString();
-            operatorName = joInParam["hospitalDr"].ToString();
+            operatorNO = joInParam["operatorNO"].ToString();
+            operatorName = joInParam["operatorName"].ToString();
         }
 
         /// <summary>
