@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -37,6 +38,19 @@ namespace InsuBusiness.Tests
                 Assert.StartsWith(JObject.Parse((string)log["inParam"])["fixmedins_code"] + "|104|", (string)JObject.Parse((string)log["inParam"])["cainfo"]);
             }
             finally { File.WriteAllText(ini, text); }
+        }
+
+        // A value ending in a backslash (a directory) closes its string: the input log keeps the space in the next value.
+        [Fact]
+        public void The_input_log_keeps_the_values_after_one_ending_in_a_backslash()
+        {
+            JObject jo = Input1101();
+            string dir = @"D:\cards\" + DateTime.Now.Ticks + @"\";
+            jo["params"][0]["data"]["card_sn"] = dir;
+            jo["params"][0]["data"]["begntime"] = "2026-01-01 08:00:00";
+            Assert.Equal(0, (int)Call("PlatformDirectConnect", jo)["errorCode"]);
+            string log = File.ReadAllText(Path.Combine(Dir, "Log", DateTime.Now.ToString("yyyy-MM-dd") + "_YW.Log"));
+            Assert.Contains("\"card_sn\":\"" + dir.Replace(@"\", @"\\") + "\",\"begntime\":\"2026-01-01 08:00:00\"}}],\"funNO\":\"1101\"", log);
         }
 
         static JObject Input1101()

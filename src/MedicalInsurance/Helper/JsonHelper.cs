@@ -222,8 +222,8 @@ namespace MedicalInsurance.Helper
                 while ((curChar = input.Read()) > -1)
                 {
                     // A double quote toggles the in-quotes state only when the character before it
-                    // is not a backslash, so an escaped quote inside a string value does not end
-                    // the string.
+                    // is not a backslash that escapes it, so an escaped quote inside a string value
+                    // does not end the string.
                     if ((ushort)lastChar != 0x5C && (ushort)curChar == 0x22)
                     {
                         if (!inQuotes)
@@ -242,8 +242,9 @@ namespace MedicalInsurance.Helper
                         builder.Append((char)curChar);
                     }
                     // Only the immediately preceding character is remembered; it is the single
-                    // lookbehind used for the escape test.
-                    lastChar = curChar;
+                    // lookbehind used for the escape test. A backslash escaped by the one before it
+                    // escapes nothing, so it is not remembered.
+                    lastChar = ((ushort)lastChar == 0x5C && (ushort)curChar == 0x5C) ? -1 : curChar;
                 }
             }
             return builder.ToString();
