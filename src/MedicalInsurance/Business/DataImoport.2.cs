@@ -60,19 +60,16 @@ namespace MedicalInsurance.Business
                     hospCode = "09010035";
                     // A batch is sent each time the row count reaches a multiple of singleRows.
                     // With 250 rows and singleRows 100, batches go out after rows 100 and 200.
-                    // When singleRows is 1, the p != 0 check holds back the first row, so it goes
-                    // out with the second. A singleRows of 0 throws, which is caught below and
-                    // returns -1.
-                    if ((p + 1) % singleRows == 0 && p != 0)//每满一批数据时，调用接口
+                    // A singleRows of 0 throws, which is caught below and returns -1.
+                    if ((p + 1) % singleRows == 0)//每满一批数据时，调用接口
                     {
 
                         JObject result = applyDataToIris(hospCode, sinleRowsJson);
                         if (result["errorCode"].ToString() != "0")
                         {
                             performCount++;
-                            // Each failure adds a line break at the very front, then appends its
-                            // message after the earlier ones.
-                            resultMes = "\r\n" + resultMes + result["errorMessage"].ToString();
+                            // Each failure appends a line break and its message after the earlier ones.
+                            resultMes = resultMes + "\r\n" + result["errorMessage"].ToString();
                         }
                         sinleRowsJson = new JArray();
                     }
@@ -85,7 +82,7 @@ namespace MedicalInsurance.Business
                         if (result["errorCode"].ToString() != "0")
                         {
                             performCount++;
-                            resultMes = "\r\n" + resultMes + result["errorMessage"].ToString();
+                            resultMes = resultMes + "\r\n" + result["errorMessage"].ToString();
                         }
                         sinleRowsJson = new JArray();
                     }
