@@ -108,9 +108,11 @@ namespace MedicalInsurance.Business
                     // the cashier's choice in one object; this needs the reply to contain an
                     // "output" property, or Property returns null and the call throws.
                     joComInfo.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", infoSelect.joSelectedInsuInfo));
+                    infoSelect.Dispose();
                 }
                 else
                 {
+                    infoSelect.Dispose();
                     // Closing the dialog with anything other than OK counts as the cashier
                     // cancelling, and returns -1 with an exception JSON.
                     outParam = JsonHelper.getIrisExceptionJson(-1, "读卡", "收款员取消读卡").ToString();
@@ -342,9 +344,11 @@ namespace MedicalInsurance.Business
                     //个人信息
                     joOutput.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", infoSelect.joSelectedInsuInfo));
                     joOutput.Property("output").AddBeforeSelf(new JProperty("comInfo", joYXDatainfo));
+                    infoSelect.Dispose();
                 }
                 else
                 {
+                    infoSelect.Dispose();
                     outParam = JsonHelper.getIrisExceptionJson(-1, "读卡", "收款员取消读卡").ToString();
                     return -1;
                 }
