@@ -132,7 +132,7 @@ namespace MedicalInsurance.Helper
             finally
             {
                 GlobalVariables.writeLog(string.Format("centerServeiceInvok({0})", GlobalVariables.centerURL), data, jsonResult.ToString());
-                saveCenterTradeLogToDB(data, sResult);
+                saveCenterTradeLogToDB(data, jsonResult.ToString());
             }
         }
 
@@ -185,7 +185,7 @@ namespace MedicalInsurance.Helper
             finally
             {
                 GlobalVariables.writeLog(string.Format("centerServeiceInvok({0})", centerURL), data, jsonResult.ToString());
-                saveCenterTradeLogToDB(data, sResult);
+                saveCenterTradeLogToDB(data, jsonResult.ToString());
             }
         }
 
