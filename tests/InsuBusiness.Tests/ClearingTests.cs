@@ -1,6 +1,7 @@
 // The reconciliation and clearing screen (AgentFun "CheckAndClearing"), worked as a cashier does: its controls set, its
 // buttons and menu items clicked, its grids read; then what the stand-in centre and platform now hold.
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -163,6 +164,27 @@ namespace InsuBusiness.Tests
                 Assert.True(File.Exists(Path.Combine(dir, "result.txt")));
                 Assert.Equal(new[] { "SETL-SEED-0006" }, Column(f, "dgvCenterSettlRec", "setl_id"));
             });
+        }
+
+        [Fact]
+        public void A_sorted_summary_grid_checks_sends_and_logs_the_row_that_is_picked()
+        {
+            Screen(f =>
+            {
+                Click(f, "btnQuerySettlSummary");
+                var g = Field<DataGridView>(f, "dgvSettlSummary");
+                g.Sort(g.Columns["setl_optins"], ListSortDirection.Descending);
+                Pick(f, "dgvSettlSummary", "setl_optins", "519900");
+                Click(f, "tsmCheck_Single");
+                Click(f, "tsm3202");
+                var sent = JObject.Parse((string)Newest("MedInsu_Tables.TradeLog")["inParam"])["input"]["data"];
+                Assert.Equal("519900,1800", Values((JObject)sent, "setl_optins", "medfee_sumamt"));
+                Click(f, "tsmCheckDetail_Single");
+                Assert.Equal(new[] { "SETL-SEED-0006" }, Column(f, "dgvCenterSettlRec", "setl_id"));
+                Click(f, "btnBatchCheck");
+                Assert.StartsWith("【当前汇总】：险种：310，清算类别：11，清算机构：510000;", Field<RichTextBox>(f, "rtbCheckLog").Text);
+            });
+            Assert.Equal(new[] { "对总账成功" }, Messages);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using MedicalInsurance.Forms;
 using Newtonsoft.Json.Linq;
@@ -38,6 +39,25 @@ namespace InsuBusiness.Tests
             Assert.Equal("11", (string)doc["med_type"]);
             Assert.Equal("H11010100001", (string)doc["fixmedins_code"]);
             Assert.Equal("110100", (string)doc["mdtrtarea_admvs"]);
+        }
+
+        [Fact]
+        public void Print_of_a_sorted_list_sends_the_settlement_that_is_picked()
+        {
+            string printed = Path.Combine(Dir, "print.json");
+            JObject reply = Call("AgentFun", Input("Print"), On<SettlementChecklist>(f =>
+            {
+                Field<Control>(f, "dpST").Text = System.DateTime.Today.AddMonths(-2).ToString("yyyy-MM-dd 00:00:00");
+                Click(f, "btnQuery");
+                var g = Field<DataGridView>(f, "dgvSettlRecord");
+                g.Sort(g.Columns["SettlementID"], System.ComponentModel.ListSortDirection.Descending);
+                g.CurrentCell = g.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["SettlementID"].Value == "SETL-SEED-0002").Cells[0];
+                Click(f, "btnDownload");
+                f.Close();
+            }));
+            Assert.Equal(0, (int)reply["errorCode"]);
+            JObject doc = JObject.Parse(File.ReadAllText(printed));
+            Assert.Equal("SETL-SEED-0002,MDTRT-SEED-0002", doc["setl_id"] + "," + doc["mdtrt_id"]);
         }
 
         [Fact]

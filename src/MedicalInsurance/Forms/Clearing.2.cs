@@ -22,9 +22,9 @@ namespace MedicalInsurance.Forms
             error = "";
 
             DataTable dt = (DataTable)this.dgvClearingSum.DataSource;
-            // Assumes a row is selected. CurrentRow.Index is used directly as a DataTable row
-            // index, so the grid must not be sorted or filtered away from the table's order.
-            int index = this.dgvClearingSum.CurrentRow.Index;
+            // Assumes a row is selected. The row is found in the table through the grid row's bound
+            // item, so it holds also when the grid is sorted.
+            int index = dt.Rows.IndexOf(((DataRowView)this.dgvClearingSum.CurrentRow.DataBoundItem).Row);
 
             dynamic jo = new JObject();
             //清算类别
@@ -125,7 +125,7 @@ namespace MedicalInsurance.Forms
         {
              error = "";
             DataTable dt = (DataTable)this.dgvOthCheck.DataSource;
-            int index = this.dgvOthCheck.CurrentRow.Index;
+            int index = dt.Rows.IndexOf(((DataRowView)this.dgvOthCheck.CurrentRow.DataBoundItem).Row);
             // Sets the global patientAreaCode to the row's insured area before the center call.
             GlobalVariables.patientAreaCode = dt.Rows[index]["insuplc_admdvs"].ToString();
 

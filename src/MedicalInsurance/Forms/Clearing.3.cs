@@ -22,7 +22,7 @@ namespace MedicalInsurance.Forms
             error = "";
            
             DataTable table1 = (DataTable)this.dgvClearingSum.DataSource;
-            int currRow = this.dgvClearingSum.CurrentRow.Index;
+            int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingSum.CurrentRow.DataBoundItem).Row);
             dynamic clearingParam = new JObject();
             clearingParam.clr_type = table1.Rows[currRow]["clr_type"].ToString();//清算类别
             clearingParam.mon_setl_cnt = table1.Rows[currRow]["psntime"].ToString();//月度结算人次
@@ -84,7 +84,7 @@ namespace MedicalInsurance.Forms
         {
             error = "";
             DataTable table1 = (DataTable)this.dgvClearingData.DataSource;
-            int currRow = this.dgvClearingData.CurrentRow.Index;
+            int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingData.CurrentRow.DataBoundItem).Row);
             dynamic clearingTemp = new JObject();
             clearingTemp.clr_appy_evt_id = table1.Rows[currRow]["ApplyID"].ToString();
             var Params = new JObject();
@@ -129,7 +129,7 @@ namespace MedicalInsurance.Forms
         {
             error = "";
             DataTable table1 = (DataTable)this.dgvClearingData.DataSource;
-            int currRow = this.dgvClearingData.CurrentRow.Index;
+            int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingData.CurrentRow.DataBoundItem).Row);
             dynamic clearingTemp = new JObject();
             clearingTemp.clr_appy_evt_id = table1.Rows[currRow]["ApplyID"].ToString();
             clearingTemp.data_ym = table1.Rows[currRow]["ClearYearMonth"].ToString();
@@ -184,7 +184,7 @@ namespace MedicalInsurance.Forms
                 string groupConditionsql = " ";
 
                 DataTable table1 = (DataTable)this.dgvSettlSummary.DataSource;
-                int currRow = this.dgvSettlSummary.CurrentRow.Index;
+                int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvSettlSummary.CurrentRow.DataBoundItem).Row);
                 if (cbgGroupSet.GetItemCheckState(0))
                 {
                     groupConditionsql += " and  Interface_Dr ='" + table1.Rows[currRow]["Interface_dr"].ToString().Replace("'", "''") + "'";

@@ -235,9 +235,9 @@ namespace MedicalInsurance.Forms
         private void tsm3202_Click(object sender, EventArgs e)
         {
             DataTable dt = (DataTable)dgvSettlSummary.DataSource;
-            // The grid's current row index is used directly as the DataTable row index. There must
-            // be a selected row, or CurrentRow is null.
-            int i = dgvSettlSummary.CurrentRow.Index;
+            // The grid's current row is found in the DataTable through its bound item, so a sorted
+            // grid gives the same row. There must be a selected row, or CurrentRow is null.
+            int i = dt.Rows.IndexOf(((DataRowView)dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             dynamic data = new JObject();
             data.file_qury_no = tbTmp.Text;

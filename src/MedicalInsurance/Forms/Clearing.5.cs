@@ -28,7 +28,7 @@ namespace MedicalInsurance.Forms
             try
             {
                 DataTable dtRecordHis = (DataTable)dgvSettlSummary.DataSource;
-                int rowIndex = dgvSettlSummary.CurrentRow.Index;
+                int rowIndex = dtRecordHis.Rows.IndexOf(((DataRowView)dgvSettlSummary.CurrentRow.DataBoundItem).Row);
                 GlobalVariables.patientAreaCode = "";
 
                 dynamic jsonRequest = new JObject();
@@ -327,7 +327,7 @@ namespace MedicalInsurance.Forms
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            int rowIndex = dgvHisSettlRec.CurrentRow.Index;
+            int rowIndex = ((DataTable)dgvHisSettlRec.DataSource).Rows.IndexOf(((DataRowView)dgvHisSettlRec.CurrentRow.DataBoundItem).Row);
             DataTable dtHis = (DataTable)dgvHisSettlRec.DataSource;
             MessageBox.Show(dtHis.Rows[rowIndex]["AccountPaySumamt"].ToString());
 

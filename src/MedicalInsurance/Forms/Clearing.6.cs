@@ -143,7 +143,8 @@ namespace MedicalInsurance.Forms
                 if (OthPlcCheck_Single(out msg) != 0)
                 {
                     string str = "【当前人员】：";
-                    string str1 = str + tb.Rows[i]["PatientName"].ToString() + "，结算编号：" + tb.Rows[i]["SettlementID"].ToString() + "，清算类别：" + tb.Rows[i]["ClearingType"].ToString()+ "，就诊类别(1门诊2住院)：" + tb.Rows[i]["admType"].ToString() ;
+                    DataRow row = ((DataRowView)dgvOthCheck.Rows[i].DataBoundItem).Row;
+                    string str1 = str + row["PatientName"].ToString() + "，结算编号：" + row["SettlementID"].ToString() + "，清算类别：" + row["ClearingType"].ToString()+ "，就诊类别(1门诊2住院)：" + row["admType"].ToString() ;
                     rtbOthCheckResultRecord.AppendText(str1 + ";对账失败：" + msg + "\r\n");
                     LoseLineCount += 1;
                 }
@@ -223,7 +224,8 @@ namespace MedicalInsurance.Forms
                 dgvSettlSummary.CurrentCell = dgvSettlSummary.Rows[i].Cells[0];
                 if (detail ? queryHisSettlementInfo(out msg) != 0 || CheckDetail_Single(out msg) != 0 : Check_Single(out msg) != 0)
                 {
-                    string str1 = "【当前汇总】：险种：" + tb.Rows[i]["insutype"].ToString() + "，清算类别：" + tb.Rows[i]["clr_type"].ToString() + "，清算机构：" + tb.Rows[i]["setl_optins"].ToString();
+                    DataRow row = ((DataRowView)dgvSettlSummary.Rows[i].DataBoundItem).Row;
+                    string str1 = "【当前汇总】：险种：" + row["insutype"].ToString() + "，清算类别：" + row["clr_type"].ToString() + "，清算机构：" + row["setl_optins"].ToString();
                     rtbCheckLog.AppendText(str1 + ";" + checkName + "失败：" + msg + "\r\n");
                     LoseLineCount += 1;
                 }

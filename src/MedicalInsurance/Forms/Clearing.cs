@@ -363,7 +363,7 @@ namespace MedicalInsurance.Forms
         {
             error = "";
             DataTable dtSetlSummary = (DataTable)dgvSettlSummary.DataSource;
-            int rowIndex = this.dgvSettlSummary.CurrentRow.Index;
+            int rowIndex = dtSetlSummary.Rows.IndexOf(((DataRowView)this.dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             // 组织称参数
             dynamic joSummary = new JObject();

@@ -135,8 +135,8 @@ namespace MedicalInsurance.Forms
         }
 
         /// <summary>
-        /// Prints for the grid's current row. It reads the row at the same index in the bound
-        /// table, which holds only while the grid is neither sorted nor filtered. Nothing happens
+        /// Prints for the grid's current row. It finds that row in the bound table through the
+        /// grid row's bound item, so a sorted grid prints the selected settlement. Nothing happens
         /// when there is no data or no selection.
         /// </summary>
         private void btnDownload_Click(object sender, EventArgs e)
@@ -146,7 +146,7 @@ namespace MedicalInsurance.Forms
             if (dt == null || this.dgvSettlRecord.CurrentRow == null) return;
             string resultStr = "";
             JObject job = new JObject();
-            int index = this.dgvSettlRecord.CurrentRow.Index;
+            int index = dt.Rows.IndexOf(((DataRowView)this.dgvSettlRecord.CurrentRow.DataBoundItem).Row);
             job.Add("setl_id", dt.Rows[index]["SettlementID"].ToString());
             job.Add("psn_no", dt.Rows[index]["PersonnelNO"].ToString());
             job.Add("mdtrt_id", dt.Rows[index]["MdtrtID"].ToString());
