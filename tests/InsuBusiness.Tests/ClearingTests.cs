@@ -7,6 +7,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using MedicalInsurance.Forms;
 using Newtonsoft.Json.Linq;
@@ -188,6 +189,25 @@ namespace InsuBusiness.Tests
         }
 
         [Fact]
+        public void Checks_before_a_query_or_without_a_grouping_column_prompt_or_do_nothing()
+        {
+            const string prompt = "对总账失败：请先勾选险种、清算类别、清算机构查询汇总结算信息，并选中一条记录！";
+            Screen(f =>
+            {
+                Click(f, "tsmCheck_Single");
+                Click(f, "btnBatchCheck");
+                Click(f, "tsmCheckDetail_Batch");
+                Assert.Equal("", Field<RichTextBox>(f, "rtbCheckLog").Text);
+                Field<Sunny.UI.UICheckBoxGroup>(f, "cbgGroupSet").SetItemCheckState(1, false);
+                Summary(f, "519900");
+                Click(f, "tsmCheck_Single");
+                Click(f, "btnBatchCheck");
+                Assert.StartsWith("【当前汇总】：险种：，清算类别：11，清算机构：510000;" + prompt, Field<RichTextBox>(f, "rtbCheckLog").Text);
+            });
+            Assert.Equal(new[] { prompt, prompt }, Messages);
+        }
+
+        [Fact]
         public void His_records_lists_the_settlements_behind_a_summary_row()
         {
             Screen(f =>
@@ -292,10 +312,13 @@ namespace InsuBusiness.Tests
             {
                 Page(f, "tabPage10");
                 Click(f, "uiButton3");
-                Click(f, "uiButton2");
                 var log = Field<RichTextBox>(f, "rtbOthCheckResultRecord");
+                int writer = 0;
+                log.TextChanged += (s, e) => writer = Thread.CurrentThread.ManagedThreadId;
+                Click(f, "uiButton2");
                 for (DateTime end = DateTime.Now.AddSeconds(30); log.Text == "" && DateTime.Now < end; ) Application.DoEvents();
                 Assert.Equal("当前所有人员对账成功！", log.Text.Trim());
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, writer);
                 Assert.Equal(3, Field<DataGridView>(f, "dgvOthCheck").CurrentRow.Index);
             });
         }

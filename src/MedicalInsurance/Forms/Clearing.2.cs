@@ -22,8 +22,13 @@ namespace MedicalInsurance.Forms
             error = "";
 
             DataTable dt = (DataTable)this.dgvClearingSum.DataSource;
-            // Assumes a row is selected. The row is found in the table through the grid row's bound
-            // item, so it holds also when the grid is sorted.
+            // Without a selected row an error is returned. The row is found in the table through the
+            // grid row's bound item, so it holds also when the grid is sorted.
+            if (this.dgvClearingSum.CurrentRow == null)
+            {
+                error = "请先查询并选中一条记录！";
+                return -1;
+            }
             int index = dt.Rows.IndexOf(((DataRowView)this.dgvClearingSum.CurrentRow.DataBoundItem).Row);
 
             dynamic jo = new JObject();
@@ -125,6 +130,11 @@ namespace MedicalInsurance.Forms
         {
              error = "";
             DataTable dt = (DataTable)this.dgvOthCheck.DataSource;
+            if (this.dgvOthCheck.CurrentRow == null)
+            {
+                error = "请先查询并选中一条记录！";
+                return -1;
+            }
             int index = dt.Rows.IndexOf(((DataRowView)this.dgvOthCheck.CurrentRow.DataBoundItem).Row);
             // Sets the global patientAreaCode to the row's insured area before the center call.
             GlobalVariables.patientAreaCode = dt.Rows[index]["insuplc_admdvs"].ToString();

@@ -22,6 +22,11 @@ namespace MedicalInsurance.Forms
             error = "";
            
             DataTable table1 = (DataTable)this.dgvClearingSum.DataSource;
+            if (this.dgvClearingSum.CurrentRow == null)
+            {
+                error = "请先查询并选中一条记录！";
+                return -1;
+            }
             int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingSum.CurrentRow.DataBoundItem).Row);
             dynamic clearingParam = new JObject();
             clearingParam.clr_type = table1.Rows[currRow]["clr_type"].ToString();//清算类别
@@ -84,6 +89,11 @@ namespace MedicalInsurance.Forms
         {
             error = "";
             DataTable table1 = (DataTable)this.dgvClearingData.DataSource;
+            if (this.dgvClearingData.CurrentRow == null)
+            {
+                error = "请先查询并选中一条记录！";
+                return -1;
+            }
             int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingData.CurrentRow.DataBoundItem).Row);
             dynamic clearingTemp = new JObject();
             clearingTemp.clr_appy_evt_id = table1.Rows[currRow]["ApplyID"].ToString();
@@ -129,6 +139,11 @@ namespace MedicalInsurance.Forms
         {
             error = "";
             DataTable table1 = (DataTable)this.dgvClearingData.DataSource;
+            if (this.dgvClearingData.CurrentRow == null)
+            {
+                error = "请先查询并选中一条记录！";
+                return -1;
+            }
             int currRow = table1.Rows.IndexOf(((DataRowView)this.dgvClearingData.CurrentRow.DataBoundItem).Row);
             dynamic clearingTemp = new JObject();
             clearingTemp.clr_appy_evt_id = table1.Rows[currRow]["ApplyID"].ToString();

@@ -236,7 +236,8 @@ namespace MedicalInsurance.Forms
         {
             DataTable dt = (DataTable)dgvSettlSummary.DataSource;
             // The grid's current row is found in the DataTable through its bound item, so a sorted
-            // grid gives the same row. There must be a selected row, or CurrentRow is null.
+            // grid gives the same row. Nothing happens without a selected row.
+            if (dgvSettlSummary.CurrentRow == null) return;
             int i = dt.Rows.IndexOf(((DataRowView)dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             dynamic data = new JObject();

@@ -327,6 +327,7 @@ namespace MedicalInsurance.Forms
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            if (dgvHisSettlRec.CurrentRow == null) return;
             int rowIndex = ((DataTable)dgvHisSettlRec.DataSource).Rows.IndexOf(((DataRowView)dgvHisSettlRec.CurrentRow.DataBoundItem).Row);
             DataTable dtHis = (DataTable)dgvHisSettlRec.DataSource;
             MessageBox.Show(dtHis.Rows[rowIndex]["AccountPaySumamt"].ToString());

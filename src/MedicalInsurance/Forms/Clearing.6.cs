@@ -130,8 +130,10 @@ namespace MedicalInsurance.Forms
         /// </summary>
         private void batchOtherPlcCheck()
         {
-            // This cast fails unless the grid was filled by the query button with a DataTable.
+            // Until the query button has filled the grid there is no table, and nothing to check.
             var tb = (DataTable)dgvOthCheck.DataSource;
+            if (tb == null)
+                return;
             var msg = "";
             int LoseLineCount = 0;
             for (int i = 0; i < tb.Rows.Count; i++)
@@ -183,9 +185,9 @@ namespace MedicalInsurance.Forms
         private void uiButton2_Click(object sender, EventArgs e)
         {
             Action act = new Action(batchOtherPlcCheck);
-            // The batch runs on a thread-pool thread, yet it touches grid and text box controls
-            // directly. EndInvoke is called only to collect the result.
-            act.BeginInvoke(new AsyncCallback(ar => act.EndInvoke(ar)), null);
+            // The batch runs after this click on the form's own thread, because it moves the grid's
+            // current cell and writes to the log box.
+            this.BeginInvoke(act);
         }
 
         /// <summary>
@@ -216,6 +218,8 @@ namespace MedicalInsurance.Forms
         private void batchCheck(bool detail)
         {
             var tb = (DataTable)dgvSettlSummary.DataSource;
+            if (tb == null)
+                return;
             var msg = "";
             string checkName = detail ? "对明细账" : "对总账";
             int LoseLineCount = 0;
@@ -225,7 +229,9 @@ namespace MedicalInsurance.Forms
                 if (detail ? queryHisSettlementInfo(out msg) != 0 || CheckDetail_Single(out msg) != 0 : Check_Single(out msg) != 0)
                 {
                     DataRow row = ((DataRowView)dgvSettlSummary.Rows[i].DataBoundItem).Row;
-                    string str1 = "【当前汇总】：险种：" + row["insutype"].ToString() + "，清算类别：" + row["clr_type"].ToString() + "，清算机构：" + row["setl_optins"].ToString();
+                    // A grouping option left unchecked at the query leaves its column out of the summary.
+                    string str1 = "【当前汇总】：险种：" + (tb.Columns.Contains("insutype") ? row["insutype"] : "") + "，清算类别：" + (tb.Columns.Contains("clr_type") ? row["clr_type"] : "")
+                        + "，清算机构：" + (tb.Columns.Contains("setl_optins") ? row["setl_optins"] : "");
                     rtbCheckLog.AppendText(str1 + ";" + checkName + "失败：" + msg + "\r\n");
                     LoseLineCount += 1;
                 }

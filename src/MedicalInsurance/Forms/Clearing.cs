@@ -357,18 +357,23 @@ namespace MedicalInsurance.Forms
         /// <summary>
         /// This returns 0 when the centre reports matching totals and -1 otherwise, with the reason
         /// in error. It reads the current row of the summary grid, so a summary must have been
-        /// queried and a row selected first.
+        /// queried and a row selected first; otherwise -1 is returned with a prompt.
         /// </summary>
         private int Check_Single(out string error)
         {
             error = "";
             DataTable dtSetlSummary = (DataTable)dgvSettlSummary.DataSource;
+            if (this.dgvSettlSummary.CurrentRow == null || !dtSetlSummary.Columns.Contains("insutype") || !dtSetlSummary.Columns.Contains("clr_type") || !dtSetlSummary.Columns.Contains("setl_optins"))
+            {
+                error = "请先勾选险种、清算类别、清算机构查询汇总结算信息，并选中一条记录！";
+                return -1;
+            }
             int rowIndex = dtSetlSummary.Rows.IndexOf(((DataRowView)this.dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             // 组织称参数
             dynamic joSummary = new JObject();
             // These columns exist only if the matching grouping options were checked when the
-            // summary was queried. If one was unchecked, the lookup by column name throws.
+            // summary was queried; without them the check above has already returned.
             joSummary.insutype = dtSetlSummary.Rows[rowIndex]["insutype"].ToString();
             joSummary.clr_type = dtSetlSummary.Rows[rowIndex]["clr_type"].ToString();
             joSummary.setl_optins = dtSetlSummary.Rows[rowIndex]["setl_optins"].ToString();
