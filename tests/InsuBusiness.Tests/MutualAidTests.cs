@@ -64,6 +64,37 @@ namespace InsuBusiness.Tests
         }
 
         [Fact]
+        public void Two_payments_are_numbered_in_turn_and_cancelling_the_first_cancels_it_on_both_sides()
+        {
+            // a main settlement of its own (a copy of SETL-SEED-0001), so that the other tests' payments stay apart
+            var main = (JObject)Sql("SELECT * FROM MedInsu_Tables.Settlement WHERE SettlementID='SETL-SEED-0001'")[0];
+            main["SettlementID"] = main["MainSettlementIDOfMutualAid"] = "SETL-AID-0009";
+            Post("insu", new JObject { ["code"] = "09010051", ["params"] = new JArray(main) });
+            Card("李四", "110101198502025678", "120100");
+            string first = null, cancelled = null;
+            Call("AgentFun", Input("MutualAid"), On<MutualAid>(f =>
+            {
+                Field<TextBox>(f, "tbMainSettlID").Text = "SETL-AID-0009";
+                Click(f, "btQuerySettlInfo");
+                Click(f, "btMutualAid");
+                Click(f, "btMutualAid");
+                first = (string)f.dtSettlInfo.Rows[1]["SettlementID"];
+                Field<Sunny.UI.UIDataGridView>(f, "dgvSettlInfo").SelectedIndex = 1;
+                Click(f, "btCancleMutualAid");
+                cancelled = string.Join(",", Sql("SELECT setl_id FROM CtrSetl WHERE main_setl_id='SETL-AID-0009' AND billtype=1 AND valid=0").Select(r => r["setl_id"])
+                    .Concat(Sql("SELECT SettlementID FROM MedInsu_Tables.Settlement WHERE MainSettlementIDOfMutualAid='SETL-AID-0009' AND BillType=1 AND ValidFlag=-1").Select(r => r["SettlementID"])));
+                Field<Sunny.UI.UIDataGridView>(f, "dgvSettlInfo").SelectedIndex = 2;
+                Click(f, "btCancleMutualAid");
+                Click(f, "btNO");
+            }), Chooser("5"), ChooseInsurance(), Chooser("5"), ChooseInsurance());
+
+            Assert.Equal(new[] { "共济结算成功！", "共济结算成功！", "撤销共济成功！", "撤销共济成功！" }, Messages);
+            Assert.Equal(first + "," + first, cancelled);
+            JArray paid = Sql("SELECT MutualAidFlag FROM MedInsu_Tables.Settlement WHERE MainSettlementIDOfMutualAid='SETL-AID-0009' AND BillType=1 ORDER BY rowid");
+            Assert.Equal("1,2,3", string.Join(",", paid.Select(r => r["MutualAidFlag"])));
+        }
+
+        [Fact]
         public void MutualAid_refuses_cancelling_the_main_settlement_a_cashiers_cancel_and_a_pay_over_the_cash_part()
         {
             Card("李四", "110101198502025678", "120100");

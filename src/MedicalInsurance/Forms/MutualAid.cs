@@ -25,6 +25,7 @@ namespace MedicalInsurance.Forms
         public string mutualAidPay; // 授权支付金额
 
         int numbersOfMutualAid = 1; //共济结算总次数，主结算是1次，
+        int indexOfCancle = -1; //中心撤销的共济结算行，云平台撤销同一行
 
         InsuServices iris = new InsuServices(); 
         InvokeHelper center = new InvokeHelper();
@@ -85,6 +86,7 @@ namespace MedicalInsurance.Forms
                 decimal settlementPaySum = 0;
                 decimal mutualAidSum = 0;
                 decimal totalMutualAidSum = 0;
+                numbersOfMutualAid = 1;
                 // Row 0 is skipped: it is taken as the main settlement, and only the rows after it
                 // count as mutual-aid payments. If no rows came back, the loop does not run and
                 // the totals stay as loaded.
@@ -232,7 +234,7 @@ namespace MedicalInsurance.Forms
             errMsg = "";
             try
             {
-                int index = dgvSettlInfo.SelectedIndex;
+                int index = indexOfCancle = dgvSettlInfo.SelectedIndex;
                 if (dtSettlInfo.Rows[index]["MutualAidFlag"].ToString() == "" || dtSettlInfo.Rows[index]["MutualAidFlag"].ToString() == "0")
                 {
                     errMsg = "当前结算无共济支付信息！";
@@ -275,8 +277,7 @@ namespace MedicalInsurance.Forms
                 {
                     errMsg = joOutput1.ToString();
                     // After success the grid's selection moves, so the cloud cancel that follows
-                    // must not use the selection. Here it does read dgvSettlInfo.SelectedIndex,
-                    // which now points at the last row.
+                    // must not use the selection; it reads the row kept in indexOfCancle.
                     dgvSettlInfo.SelectedIndex = dgvSettlInfo.Rows.Count - 1;
                     return 0;
                     
@@ -362,7 +363,7 @@ namespace MedicalInsurance.Forms
                 //用于明细插入
                 JObject HospitalDr = new JObject();
                 HospitalDr.Add("HospitalDr", GlobalVariables.hospitalDr);
-                HospitalDr.Add("InterfaceDr", GlobalVariables.interfaceDr);
+                HospitalDr.Add("InterfaceDr", GlobalVariables.mutualAidInterfaceDr);
                 HospitalDr.Add("MdtrtID", JsonHelper.getJsonValue(baseInfo, "output.result.mdtrt_id"));
                 HospitalDr.Add("SettlementID", JsonHelper.getJsonValue(settlementInfo, "setl_id"));
                 HospitalDr.Add("AdmID", dtSettlInfo.Rows[0]["AdmID"].ToString());
@@ -407,7 +408,7 @@ namespace MedicalInsurance.Forms
             errMsg = "";
             try
             {
-                int index = dgvSettlInfo.SelectedIndex;
+                int index = indexOfCancle;
 
 
                 dynamic settlementFlagInfo = new JObject();
