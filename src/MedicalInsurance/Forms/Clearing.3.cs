@@ -222,8 +222,8 @@ namespace MedicalInsurance.Forms
                 }
 
                 string excuteSql = "select *  FROM  MedInsu_Tables.Settlement WHERE Hosp_Dr=" + table.Rows[row]["HospitalDr"].ToString();
-                excuteSql = excuteSql + " and OccurTime>'" + this.dpST.Text.Replace("'", "''") + "'";
-                excuteSql = excuteSql + " and OccurTime<'" + this.dpED.Text.Replace("'", "''") + "'";
+                excuteSql = excuteSql + " and OccurTime>='" + this.dpST.Text.Replace("'", "''") + "'";
+                excuteSql = excuteSql + " and OccurTime<='" + this.dpED.Text.Replace("'", "''") + "'";
                 if (this.cbxValid.SelectedIndex != 0)
                 {
                     if (this.cbxValid.SelectedIndex == 1)

@@ -321,7 +321,7 @@ namespace MedicalInsurance.Forms
             // tbTmp.Text serves as the query number in 3202 and 9102, but here it must hold the
             // path of the unpacked text file.
             string[] TempArray = System.IO.File.ReadAllLines(outPath);
-            GlobalVariables.writeLog(TempArray.ToString());
+            GlobalVariables.writeLog(string.Join("\r\n", TempArray));
             #region 定义列名
 
             DataTable dbtb = new DataTable();

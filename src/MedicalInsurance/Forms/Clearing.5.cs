@@ -394,7 +394,7 @@ namespace MedicalInsurance.Forms
             }
             if (this.cbClrType_2.Text != "")
             {
-                sqlStr += " and clr_type ='" + EscapeSqlValue(cbClrType_2.SelectedValue) + "'";
+                sqlStr += " and ClearingType ='" + EscapeSqlValue(cbClrType_2.SelectedValue) + "'";
             }
             if (this.tbSettlOption_2.Text != "")
             {

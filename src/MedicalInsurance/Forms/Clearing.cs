@@ -206,11 +206,10 @@ namespace MedicalInsurance.Forms
             // are in the same order as the items and that something is selected; an index of -1
             // throws here.
             strSQL = strSQL + " FROM  MedInsu_Tables.Settlement WHERE Hosp_Dr=" + dtInterface.Rows[selectedIndex]["HospitalDr"].ToString();
-            // Both bounds are strict, so a record stamped exactly at the start or end time is left
-            // out. The end picker defaults to 23:59:59, so a record in that final second is also
-            // missed.
-            strSQL = strSQL + " and OccurTime>'" + this.dpST.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
-            strSQL = strSQL + " and OccurTime<'" + this.dpED.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            // Both bounds are inclusive, as the centre's statement period is, so a record stamped
+            // exactly at the start or end time (23:59:59 by default) is counted.
+            strSQL = strSQL + " and OccurTime>='" + this.dpST.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            strSQL = strSQL + " and OccurTime<='" + this.dpED.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
             if (this.cbxInterface.Text != "")
             {
                 strSQL = strSQL + " and interface_dr =" + dtInterface.Rows[selectedIndex]["ID"].ToString();
@@ -219,11 +218,11 @@ namespace MedicalInsurance.Forms
             {
                 // Quotes are doubled so the value cannot end the SQL string literal it is placed
                 // inside.
-                strSQL = strSQL + " and insutype ='" + Convert.ToString(cbxInsuType.SelectedValue).Replace("'", "''") + "'";
+                strSQL = strSQL + " and InsuranceType ='" + Convert.ToString(cbxInsuType.SelectedValue).Replace("'", "''") + "'";
             }
             if (this.cbxClrType.Text != "")
             {
-                strSQL = strSQL + " and clr_type ='" + Convert.ToString(cbxClrType.SelectedValue).Replace("'", "''") + "'";
+                strSQL = strSQL + " and ClearingType ='" + Convert.ToString(cbxClrType.SelectedValue).Replace("'", "''") + "'";
             }
             if (this.tbSettlOption.Text != "")
             {

@@ -191,6 +191,7 @@ namespace MedicalInsurance.Forms
             int index = this.cbxInterface.SelectedIndex;
 
             this.hospitalNO = dt.Rows[index]["HospitalNO"].ToString();
+            this.hospitalName = dt.Rows[index]["HospitalName"].ToString();
             this.hospitalDr = int.Parse(dt.Rows[index]["HospitalDr"].ToString());
             this.interfaceNO = dt.Rows[index]["InterfaceNO"].ToString();
             this.interfaceDr = int.Parse(dt.Rows[index]["ID"].ToString());
