@@ -235,9 +235,10 @@ namespace MedicalInsurance.Forms
         private void tsm3202_Click(object sender, EventArgs e)
         {
             DataTable dt = (DataTable)dgvSettlSummary.DataSource;
-            // The grid's current row index is used directly as the DataTable row index. There must
-            // be a selected row, or CurrentRow is null.
-            int i = dgvSettlSummary.CurrentRow.Index;
+            // The grid's current row is found in the DataTable through its bound item, so a sorted
+            // grid gives the same row. Nothing happens without a selected row.
+            if (dgvSettlSummary.CurrentRow == null) return;
+            int i = dt.Rows.IndexOf(((DataRowView)dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             dynamic data = new JObject();
             data.file_qury_no = tbTmp.Text;
@@ -320,7 +321,7 @@ namespace MedicalInsurance.Forms
             // tbTmp.Text serves as the query number in 3202 and 9102, but here it must hold the
             // path of the unpacked text file.
             string[] TempArray = System.IO.File.ReadAllLines(outPath);
-            GlobalVariables.writeLog(TempArray.ToString());
+            GlobalVariables.writeLog(string.Join("\r\n", TempArray));
             #region 定义列名
 
             DataTable dbtb = new DataTable();

@@ -28,7 +28,7 @@ namespace MedicalInsurance.Forms
             try
             {
                 DataTable dtRecordHis = (DataTable)dgvSettlSummary.DataSource;
-                int rowIndex = dgvSettlSummary.CurrentRow.Index;
+                int rowIndex = dtRecordHis.Rows.IndexOf(((DataRowView)dgvSettlSummary.CurrentRow.DataBoundItem).Row);
                 GlobalVariables.patientAreaCode = "";
 
                 dynamic jsonRequest = new JObject();
@@ -327,7 +327,8 @@ namespace MedicalInsurance.Forms
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            int rowIndex = dgvHisSettlRec.CurrentRow.Index;
+            if (dgvHisSettlRec.CurrentRow == null) return;
+            int rowIndex = ((DataTable)dgvHisSettlRec.DataSource).Rows.IndexOf(((DataRowView)dgvHisSettlRec.CurrentRow.DataBoundItem).Row);
             DataTable dtHis = (DataTable)dgvHisSettlRec.DataSource;
             MessageBox.Show(dtHis.Rows[rowIndex]["AccountPaySumamt"].ToString());
 
@@ -393,7 +394,7 @@ namespace MedicalInsurance.Forms
             }
             if (this.cbClrType_2.Text != "")
             {
-                sqlStr += " and clr_type ='" + EscapeSqlValue(cbClrType_2.SelectedValue) + "'";
+                sqlStr += " and ClearingType ='" + EscapeSqlValue(cbClrType_2.SelectedValue) + "'";
             }
             if (this.tbSettlOption_2.Text != "")
             {

@@ -130,8 +130,10 @@ namespace MedicalInsurance.Forms
         /// </summary>
         private void batchOtherPlcCheck()
         {
-            // This cast fails unless the grid was filled by the query button with a DataTable.
+            // Until the query button has filled the grid there is no table, and nothing to check.
             var tb = (DataTable)dgvOthCheck.DataSource;
+            if (tb == null)
+                return;
             var msg = "";
             int LoseLineCount = 0;
             for (int i = 0; i < tb.Rows.Count; i++)
@@ -143,7 +145,8 @@ namespace MedicalInsurance.Forms
                 if (OthPlcCheck_Single(out msg) != 0)
                 {
                     string str = "【当前人员】：";
-                    string str1 = str + tb.Rows[i]["PatientName"].ToString() + "，结算编号：" + tb.Rows[i]["SettlementID"].ToString() + "，清算类别：" + tb.Rows[i]["ClearingType"].ToString()+ "，就诊类别(1门诊2住院)：" + tb.Rows[i]["admType"].ToString() ;
+                    DataRow row = ((DataRowView)dgvOthCheck.Rows[i].DataBoundItem).Row;
+                    string str1 = str + row["PatientName"].ToString() + "，结算编号：" + row["SettlementID"].ToString() + "，清算类别：" + row["ClearingType"].ToString()+ "，就诊类别(1门诊2住院)：" + row["admType"].ToString() ;
                     rtbOthCheckResultRecord.AppendText(str1 + ";对账失败：" + msg + "\r\n");
                     LoseLineCount += 1;
                 }
@@ -182,9 +185,9 @@ namespace MedicalInsurance.Forms
         private void uiButton2_Click(object sender, EventArgs e)
         {
             Action act = new Action(batchOtherPlcCheck);
-            // The batch runs on a thread-pool thread, yet it touches grid and text box controls
-            // directly. EndInvoke is called only to collect the result.
-            act.BeginInvoke(new AsyncCallback(ar => act.EndInvoke(ar)), null);
+            // The batch runs after this click on the form's own thread, because it moves the grid's
+            // current cell and writes to the log box.
+            this.BeginInvoke(act);
         }
 
         /// <summary>
@@ -215,6 +218,8 @@ namespace MedicalInsurance.Forms
         private void batchCheck(bool detail)
         {
             var tb = (DataTable)dgvSettlSummary.DataSource;
+            if (tb == null)
+                return;
             var msg = "";
             string checkName = detail ? "对明细账" : "对总账";
             int LoseLineCount = 0;
@@ -223,7 +228,10 @@ namespace MedicalInsurance.Forms
                 dgvSettlSummary.CurrentCell = dgvSettlSummary.Rows[i].Cells[0];
                 if (detail ? queryHisSettlementInfo(out msg) != 0 || CheckDetail_Single(out msg) != 0 : Check_Single(out msg) != 0)
                 {
-                    string str1 = "【当前汇总】：险种：" + tb.Rows[i]["insutype"].ToString() + "，清算类别：" + tb.Rows[i]["clr_type"].ToString() + "，清算机构：" + tb.Rows[i]["setl_optins"].ToString();
+                    DataRow row = ((DataRowView)dgvSettlSummary.Rows[i].DataBoundItem).Row;
+                    // A grouping option left unchecked at the query leaves its column out of the summary.
+                    string str1 = "【当前汇总】：险种：" + (tb.Columns.Contains("insutype") ? row["insutype"] : "") + "，清算类别：" + (tb.Columns.Contains("clr_type") ? row["clr_type"] : "")
+                        + "，清算机构：" + (tb.Columns.Contains("setl_optins") ? row["setl_optins"] : "");
                     rtbCheckLog.AppendText(str1 + ";" + checkName + "失败：" + msg + "\r\n");
                     LoseLineCount += 1;
                 }

@@ -206,11 +206,10 @@ namespace MedicalInsurance.Forms
             // are in the same order as the items and that something is selected; an index of -1
             // throws here.
             strSQL = strSQL + " FROM  MedInsu_Tables.Settlement WHERE Hosp_Dr=" + dtInterface.Rows[selectedIndex]["HospitalDr"].ToString();
-            // Both bounds are strict, so a record stamped exactly at the start or end time is left
-            // out. The end picker defaults to 23:59:59, so a record in that final second is also
-            // missed.
-            strSQL = strSQL + " and OccurTime>'" + this.dpST.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
-            strSQL = strSQL + " and OccurTime<'" + this.dpED.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            // Both bounds are inclusive, as the centre's statement period is, so a record stamped
+            // exactly at the start or end time (23:59:59 by default) is counted.
+            strSQL = strSQL + " and OccurTime>='" + this.dpST.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            strSQL = strSQL + " and OccurTime<='" + this.dpED.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'";
             if (this.cbxInterface.Text != "")
             {
                 strSQL = strSQL + " and interface_dr =" + dtInterface.Rows[selectedIndex]["ID"].ToString();
@@ -219,11 +218,11 @@ namespace MedicalInsurance.Forms
             {
                 // Quotes are doubled so the value cannot end the SQL string literal it is placed
                 // inside.
-                strSQL = strSQL + " and insutype ='" + Convert.ToString(cbxInsuType.SelectedValue).Replace("'", "''") + "'";
+                strSQL = strSQL + " and InsuranceType ='" + Convert.ToString(cbxInsuType.SelectedValue).Replace("'", "''") + "'";
             }
             if (this.cbxClrType.Text != "")
             {
-                strSQL = strSQL + " and clr_type ='" + Convert.ToString(cbxClrType.SelectedValue).Replace("'", "''") + "'";
+                strSQL = strSQL + " and ClearingType ='" + Convert.ToString(cbxClrType.SelectedValue).Replace("'", "''") + "'";
             }
             if (this.tbSettlOption.Text != "")
             {
@@ -357,18 +356,23 @@ namespace MedicalInsurance.Forms
         /// <summary>
         /// This returns 0 when the centre reports matching totals and -1 otherwise, with the reason
         /// in error. It reads the current row of the summary grid, so a summary must have been
-        /// queried and a row selected first.
+        /// queried and a row selected first; otherwise -1 is returned with a prompt.
         /// </summary>
         private int Check_Single(out string error)
         {
             error = "";
             DataTable dtSetlSummary = (DataTable)dgvSettlSummary.DataSource;
-            int rowIndex = this.dgvSettlSummary.CurrentRow.Index;
+            if (this.dgvSettlSummary.CurrentRow == null || !dtSetlSummary.Columns.Contains("insutype") || !dtSetlSummary.Columns.Contains("clr_type") || !dtSetlSummary.Columns.Contains("setl_optins"))
+            {
+                error = "请先勾选险种、清算类别、清算机构查询汇总结算信息，并选中一条记录！";
+                return -1;
+            }
+            int rowIndex = dtSetlSummary.Rows.IndexOf(((DataRowView)this.dgvSettlSummary.CurrentRow.DataBoundItem).Row);
 
             // 组织称参数
             dynamic joSummary = new JObject();
             // These columns exist only if the matching grouping options were checked when the
-            // summary was queried. If one was unchecked, the lookup by column name throws.
+            // summary was queried; without them the check above has already returned.
             joSummary.insutype = dtSetlSummary.Rows[rowIndex]["insutype"].ToString();
             joSummary.clr_type = dtSetlSummary.Rows[rowIndex]["clr_type"].ToString();
             joSummary.setl_optins = dtSetlSummary.Rows[rowIndex]["setl_optins"].ToString();
