@@ -62,7 +62,7 @@ namespace MedicalInsurance.Business
                 {
                     fileName = joDirObj["filePath"].ToString();
                     //导入到数据表
-                    DataImoport dataImport = new DataImoport();
+                    DataImport dataImport = new DataImport();
                     // The import is given directoryType + 1, so the catalogue type is 1-based on
                     // the import side (for example directoryType 0, the 1301 drug catalogue, is
                     // imported as type 1). The value 50 is passed as given.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace MedicalInsurance.Business
 {
-    partial class DataImoport
+    partial class DataImport
     {
 
         #region 数据清空处理

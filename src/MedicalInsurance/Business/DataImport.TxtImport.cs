@@ -6,7 +6,7 @@ using System.IO;
 
 namespace MedicalInsurance.Business
 {
-    partial class DataImoport
+    partial class DataImport
     {
         //导入本地数据文件数据到数智化
         public JObject importDataToIrisByTxt(string txtPath, int singleRows, int direcType, UIProcessBar processBar)
