@@ -14,15 +14,12 @@ namespace SolbeRix
         public string Post(string Url, string jsonParas)
         {
             GlobalVariables.writeLog("CenterServices.URL:" + Url);
-            string URL =Url;
-            GlobalVariables.writeLog(URL);
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
+            GlobalVariables.writeLog(Url);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url);
             GlobalVariables.writeLog("111");
             request.Method = "POST";
             request.ContentType = "application/json";
-            string paraUrlCoded = jsonParas;
-            byte[] payload;
-            payload = System.Text.Encoding.UTF8.GetBytes(paraUrlCoded);
+            byte[] payload = System.Text.Encoding.UTF8.GetBytes(jsonParas);
             request.ContentLength = payload.Length;
             Stream writer;
             try
@@ -79,13 +76,10 @@ namespace SolbeRix
                     System.IO.File.Delete(filePath);
                 }
                 orgin = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
-                string URL = url;
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "POST";
                 request.ContentType = "application/json";
-                string paraUrlCoded = strParams;
-                byte[] payload;
-                payload = System.Text.Encoding.UTF8.GetBytes(paraUrlCoded);
+                byte[] payload = System.Text.Encoding.UTF8.GetBytes(strParams);
                 request.ContentLength = payload.Length;
                 Stream writer;
                 try

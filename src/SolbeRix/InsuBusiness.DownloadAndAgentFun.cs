@@ -107,18 +107,16 @@ namespace SolbeRix
                     outParam = JsonHelper.getIrisExceptionJson(-100, "Business.Download", "初始化失败：" + errorMessage).ToString();
                     return outParam;
                 }
-                JObject Jo = new Newtonsoft.Json.Linq.JObject();
-                Jo = Newtonsoft.Json.Linq.JObject.Parse(InParam);
+                JObject Jo = Newtonsoft.Json.Linq.JObject.Parse(InParam);
                 // Only the first element of "params" is used; an empty or missing array throws and
                 // is returned as a -100 error JSON.
                 JArray jarr = (JArray)Jo["params"];
 
-                Newtonsoft.Json.Linq.JObject tempJo = new Newtonsoft.Json.Linq.JObject();
-                tempJo = Newtonsoft.Json.Linq.JObject.FromObject(jarr[0]);
+                Newtonsoft.Json.Linq.JObject tempJo = Newtonsoft.Json.Linq.JObject.FromObject(jarr[0]);
 
                 GlobalVariables.printGlobalVariablesVlaue();
                 CenterBusiness cb = new CenterBusiness();
-                Newtonsoft.Json.Linq.JObject resultJson = new Newtonsoft.Json.Linq.JObject();
+                Newtonsoft.Json.Linq.JObject resultJson;
                 // Sign-in runs before every download, and its result is not checked here, so a
                 // failed sign-in only surfaces through the download call itself.
                 cb.SignIn(out resultJson);
@@ -137,8 +135,7 @@ namespace SolbeRix
 
                     case "DictionayDownload":
                         SubBusiness insuBus1 = new SubBusiness();
-                        string iem = insuBus1.downDictionary(GlobalVariables.SetJsonParam(funNo, inparams.ToString()));
-                        outParam = iem;
+                        outParam = insuBus1.downDictionary(GlobalVariables.SetJsonParam(funNo, inparams.ToString()));
                         break;
 
                     default:
@@ -215,7 +212,7 @@ namespace SolbeRix
                         }
                         // Clearing and Print return success immediately after their dialogs close,
                         // whatever DialogResult was chosen.
-                        return ((object)JsonHelper.getIrisReturnJson(0, "", null)).ToString();
+                        return JsonHelper.getIrisReturnJson(0, "", null).ToString();
 
                     case "Print"://打印
                         string xaa = JsonHelper.getJsonValue(jo, "insuAdmObj");
@@ -237,7 +234,7 @@ namespace SolbeRix
 
                             }
                         }
-                        return ((object)JsonHelper.getIrisReturnJson(0, "", null)).ToString();
+                        return JsonHelper.getIrisReturnJson(0, "", null).ToString();
 
                     case "Log"://查看接口日志 
                         MessageBox.Show(businessType);
@@ -260,7 +257,7 @@ namespace SolbeRix
                         outParam = "传入的业务编码不对！";
                         break;
                 }
-                return ((object)JsonHelper.getIrisReturnJson(0, outParam, null)).ToString();
+                return JsonHelper.getIrisReturnJson(0, outParam, null).ToString();
             }
             catch (Exception ex)
             {

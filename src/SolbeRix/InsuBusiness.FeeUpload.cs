@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json.Linq;
 using MedicalInsurance.Common;
-using std = System;
 using System.Windows.Forms;
 using MedicalInsurance.Helper;
 
@@ -309,7 +308,7 @@ namespace SolbeRix
                 }
                 return InsuResult;
             }
-            catch (std::Exception Ex)
+            catch (Exception Ex)
             {
                 // Any exception, including missing JSON keys or parse failures, becomes a -100
                 // error JSON, so the caller always receives a string.

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
-using Menu = System.Windows.Forms;
 
 using MedicalInsurance.Common;
 using MedicalInsurance.Helper;
@@ -54,8 +53,7 @@ namespace SolbeRix
                             string outJson = string.Empty;
                             YHC.Init();
                             YHC.Call("2207A", param.ToString(), out outJson);
-                            JObject ReInfo = new JObject();
-                            ReInfo = JObject.Parse(outJson);
+                            JObject ReInfo = JObject.Parse(outJson);
                             // For the card control, code 1 means success. Any other value stops
                             // the read before the centre is called.
                             errorCode = int.Parse(ReInfo["code"].ToString());
@@ -183,8 +181,7 @@ namespace SolbeRix
                             // Only the inpatient path logs the raw card-control exchange
                             // separately.
                             GlobalVariables.writeLog("1101COM", param.ToString(), outJson);
-                            JObject ReInfo = new JObject();
-                            ReInfo = JObject.Parse(outJson);
+                            JObject ReInfo = JObject.Parse(outJson);
                             errorCode = int.Parse(ReInfo["code"].ToString());
                             errorMessage = ReInfo["message"].ToString();
                             if (errorCode != 1)

@@ -242,7 +242,7 @@ namespace SolbeRix
                             data.Add("data", inputParam);
                             // The centre's cancellation (2202) goes first. If it fails, the local
                             // record is left untouched, so the two sides stay consistent.
-                            JObject setRetData = invoker.InvokeCenterService("2202", ((object)data).ToString());
+                            JObject setRetData = invoker.InvokeCenterService("2202", data.ToString());
                             if ((errorCode = JsonHelper.parseCenterReturnJson(setRetData, out errorMessage)) != 0)
                             {
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
@@ -264,7 +264,7 @@ namespace SolbeRix
                             // an administrator.
                             if (JsonHelper.parseBusinessJson(resData, out errorMessage) != 0)
                             {
-                                errorCode = int.Parse(((object)resData["errorCode"]).ToString());
+                                errorCode = int.Parse(resData["errorCode"].ToString());
                                 errorMessage = "中心取消登记成功但云HIS平台取消失败，请联系管理员！" + errorMessage;
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, resData).ToString();
                                 return result;
@@ -294,7 +294,7 @@ namespace SolbeRix
                             }
 
                             //入院登记
-                            var admID = ((object)patientInfo["admID"]).ToString();
+                            var admID = patientInfo["admID"].ToString();
                             // caty holds the patient name from certInfo, and it later becomes
                             // patname in the saved record.
                             var caty = JsonHelper.getJsonValue(patientInfo, "patientInfo.certInfo.psn_name");
@@ -362,30 +362,27 @@ namespace SolbeRix
                                 switch (JsonHelper.getJsonValue((JObject)reInfo[i], "diag_type"))
                                 {
                                     case "1":
-                                        // The JObject written first is replaced at once by the
-                                        // string, so only the string remains.
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "西医主要诊断";
+                                        reInfo[i]["diag_type_name"] = "西医主要诊断";
                                         break;
                                     case "2":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "西医其他诊断";
+                                        reInfo[i]["diag_type_name"] = "西医其他诊断";
                                         break;
                                     case "3":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "中医主病诊断";
+                                        reInfo[i]["diag_type_name"] = "中医主病诊断";
                                         break;
                                     case "4":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "中医主证诊断";
+                                        reInfo[i]["diag_type_name"] = "中医主证诊断";
                                         break;
                                     default:
                                         break;
                                 }
                                 // Every diseinfo row must have a diaTypeCode. A row without one
-                                // makes the cast-to-object ToString throw a
-                                // NullReferenceException.
-                                if (((object)reInfo[i]["diaTypeCode"]).ToString() == "ADD")
+                                // makes ToString throw a NullReferenceException.
+                                if (reInfo[i]["diaTypeCode"].ToString() == "ADD")
                                 {
                                     addDiag.Add(reInfo[i]);
                                 }
-                                if (((object)reInfo[i]["diaTypeCode"]).ToString() == "OPD")
+                                if (reInfo[i]["diaTypeCode"].ToString() == "OPD")
                                 {
                                     opdDiag.Add(reInfo[i]);
                                 }
@@ -411,10 +408,10 @@ namespace SolbeRix
                                 // If several rows are flagged as main, the last one wins. If none
                                 // are, the main diagnosis is sent empty. Every kept row must carry
                                 // maindiag_flag.
-                                if (((object)reData[i]["maindiag_flag"]).ToString() == "1")
+                                if (reData[i]["maindiag_flag"].ToString() == "1")
                                 {
-                                    maindiagCode = ((object)reData[i]["diag_code"]).ToString();
-                                    maindiagName = ((object)reData[i]["diag_name"]).ToString();
+                                    maindiagCode = reData[i]["diag_code"].ToString();
+                                    maindiagName = reData[i]["diag_name"].ToString();
                                 }
                             }
                             fmOutpatientRegistration.DtDiagnose = (DataTable)reData.ToObject(typeof(DataTable));
@@ -508,7 +505,7 @@ namespace SolbeRix
                                 var setRetData = invoker.InvokeCenterService("2401", inputvalue.ToString());
                                 // The centre's reply must contain infcode. If it is missing, the
                                 // ToString call throws.
-                                if ((((object)setRetData["infcode"])).ToString() == "0")
+                                if (setRetData["infcode"].ToString() == "0")
                                 {
                                     dynamic setSuperData = new JObject();
                                     setSuperData.admdr = admID;
@@ -570,9 +567,6 @@ namespace SolbeRix
                             var mdtrt_id = JsonHelper.getJsonValue(patientInfo, "mdtrt_id");
                             var psn_no = JsonHelper.getJsonValue(patientInfo, "psn_no");
                             var billID = JsonHelper.getJsonValue(patientInfo, "billID");
-                            // This read and write leave the area code unchanged.
-                            var patientArea = GlobalVariables.patientAreaCode;
-                            GlobalVariables.patientAreaCode = patientArea;
 
                             dynamic param = new JObject();
                             param.mdtrt_id = mdtrt_id;
@@ -582,10 +576,10 @@ namespace SolbeRix
                             // Order matters: cancel at the centre (2404) first, then the insurance
                             // platform, then the HIS. Each later failure leaves the earlier steps
                             // already done.
-                            JObject setRetData = invoker.InvokeCenterService("2404", ((object)inputParam).ToString());
+                            JObject setRetData = invoker.InvokeCenterService("2404", inputParam.ToString());
                             if (JsonHelper.parseCenterReturnJson(setRetData, out errorMessage) != 0)
                             {
-                                errorCode = int.Parse(((object)setRetData["infcode"]).ToString());
+                                errorCode = int.Parse(setRetData["infcode"].ToString());
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();
                                 return result;
                             }
@@ -600,7 +594,7 @@ namespace SolbeRix
                             JObject resData = iServices.cancleRegisterInfo(setSuperInfo);
                             if (JsonHelper.parseBusinessJson(resData, out errorMessage) != 0)
                             {
-                                errorCode = int.Parse(((object)resData["errorCode"]).ToString());
+                                errorCode = int.Parse(resData["errorCode"].ToString());
                                 errorMessage = "中心取消登记成功但云HIS平台取消失败，请联系管理员！" + errorMessage;
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, resData).ToString();
                                 return result;
@@ -635,7 +629,7 @@ namespace SolbeRix
                             var entyTime = Convert.ToDateTime(JsonHelper.getJsonValue(InData, "insuAdmObj.disDateTime"));
                             GlobalVariables.hisDischargeTime = entyTime.ToString("yyyy-MM-dd HH:mm:ss");
                             JObject caridTemp = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.certInfo"));
-                            var admID = ((object)patientInfo["admID"]).ToString();
+                            var admID = patientInfo["admID"].ToString();
                             var psn_no = JsonHelper.getJsonValue(patientInfo, "psn_no");
                             GlobalVariables.psn_no = psn_no;
                             var mdtrt_id = JsonHelper.getJsonValue(patientInfo, "mdtrt_id");
@@ -695,26 +689,26 @@ namespace SolbeRix
                                 switch (JsonHelper.getJsonValue((JObject)reInfo[i], "diag_type"))
                                 {
                                     case "1":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "西医主要诊断";
+                                        reInfo[i]["diag_type_name"] = "西医主要诊断";
                                         break;
                                     case "2":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "西医其他诊断";
+                                        reInfo[i]["diag_type_name"] = "西医其他诊断";
                                         break;
                                     case "3":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "中医主病诊断";
+                                        reInfo[i]["diag_type_name"] = "中医主病诊断";
                                         break;
                                     case "4":
-                                        reInfo[i]["diag_type_name"] = new JObject(); reInfo[i]["diag_type_name"] = "中医主证诊断";
+                                        reInfo[i]["diag_type_name"] = "中医主证诊断";
                                         break;
                                     default:
                                         break;
                                 }
-                                if (((object)reInfo[i]["diaTypeCode"]).ToString() == "ADD")
+                                if (reInfo[i]["diaTypeCode"].ToString() == "ADD")
                                 {
                                     addDiag.Add(reInfo[i]);
                                 }
                                 // For discharge, DIS rows take the place of OPD rows.
-                                if (((object)reInfo[i]["diaTypeCode"]).ToString() == "DIS")
+                                if (reInfo[i]["diaTypeCode"].ToString() == "DIS")
                                 {
                                     opdDiag.Add(reInfo[i]);
                                 }
@@ -732,10 +726,10 @@ namespace SolbeRix
                             for (int i = 0; i < reData.Count; i++)
                             {
                                 reData[i]["diag_srt_no"] = i + 1;
-                                if (((object)reData[i]["maindiag_flag"]).ToString() == "1")
+                                if (reData[i]["maindiag_flag"].ToString() == "1")
                                 {
-                                    diagMainCode = ((object)reData[i]["diag_code"]).ToString();
-                                    diagMainName = ((object)reData[i]["diag_name"]).ToString();
+                                    diagMainCode = reData[i]["diag_code"].ToString();
+                                    diagMainName = reData[i]["diag_name"].ToString();
                                 }
                             }
 
@@ -828,21 +822,18 @@ namespace SolbeRix
                                 inputParams.Add("dscginfo", dscginfo);
                                 for (int diag = 0; diag < diseinfo.Count; diag++)
                                 {
-                                    // Each diagnosis row is given the visit's mdtrt_id, and that
-                                    // value replaces the placeholder JObject written on the
-                                    // previous line.
-                                    diseinfo[diag]["mdtrt_id"] = new JObject();
+                                    // Each diagnosis row is given the visit's mdtrt_id.
                                     diseinfo[diag]["mdtrt_id"] = mdtrt_id;
                                 }
                                 inputParams.Add("diseinfo", diseinfo);
-                                JObject setRetData = invoker.InvokeCenterService("2402", ((object)inputParams).ToString());
+                                JObject setRetData = invoker.InvokeCenterService("2402", inputParams.ToString());
                                 // A refusal from trade 2402 is reported under the operation name
                                 // "取消出院登记" with code -1, while the centre's infcode is kept only
                                 // in errorCode.
-                                if ((((object)setRetData["infcode"])).ToString() != "0")
+                                if (setRetData["infcode"].ToString() != "0")
                                 {
-                                    errorCode = int.Parse(((object)setRetData["infcode"]).ToString());
-                                    errorMessage = ((object)setRetData["err_msg"]).ToString();
+                                    errorCode = int.Parse(setRetData["infcode"].ToString());
+                                    errorMessage = setRetData["err_msg"].ToString();
                                     result = JsonHelper.getIrisExceptionJson(-1, "取消出院登记", errorMessage).ToString();
                                     return result;
                                 }
@@ -857,9 +848,6 @@ namespace SolbeRix
                             var admID = JsonHelper.getJsonValue(patientInfo, "admID");
                             var mdtrt_id = JsonHelper.getJsonValue(patientInfo, "mdtrt_id");
                             var psn_no = JsonHelper.getJsonValue(patientInfo, "psn_no");
-                            var patientArea = GlobalVariables.patientAreaCode;
-                            // This read and write leave the area code unchanged.
-                            GlobalVariables.patientAreaCode = patientArea;
                             dynamic param = new JObject();
                             param.mdtrt_id = mdtrt_id;
                             param.psn_no = psn_no;
@@ -868,7 +856,7 @@ namespace SolbeRix
                             inputParam.Add("data", param);
                             // Cancelling a discharge (2405) touches only the centre. Neither the
                             // platform nor the HIS is updated.
-                            JObject setRetData = invoker.InvokeCenterService("2405", ((object)inputParam).ToString());
+                            JObject setRetData = invoker.InvokeCenterService("2405", inputParam.ToString());
                             if ((errorCode = JsonHelper.parseCenterReturnJson(setRetData, out errorMessage)) != 0)
                             {
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setRetData).ToString();

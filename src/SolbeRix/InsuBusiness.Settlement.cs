@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json.Linq;
 using MedicalInsurance.Common;
-using std = System;
 using MedicalInsurance.Helper;
 
 namespace SolbeRix
@@ -121,7 +120,7 @@ namespace SolbeRix
                 }
                 return InsuResult;
             }
-            catch (std::Exception Ex)
+            catch (Exception Ex)
             {
                 JObject result = JsonHelper.getIrisExceptionJson(-100, "Settlement", Ex.Message);
                 InsuResult = result.ToString();

@@ -39,7 +39,7 @@ namespace SolbeRix
                     return OutResult;
                 }
                 MedicalInsurance.Business.CenterBusiness _center = new MedicalInsurance.Business.CenterBusiness();
-                JObject OutData = new JObject();
+                JObject OutData;
                 if (_center.SignIn(out OutData) != 0)
                 {
                     // On a failed sign-in, the detail comes from err_msg in the returned data.

@@ -27,8 +27,7 @@ namespace MedicalInsurance.Business
                 string sOutput = string.Empty;
                 obj.Init();
                 obj.Call(funNO, joInput.ToString(), out sOutput);
-                JObject joSYParamOutput = new JObject();
-                joSYParamOutput = JObject.Parse(sOutput);
+                JObject joSYParamOutput = JObject.Parse(sOutput);
                 // The reader component signals success with code 1 (not 0). Any other code returns
                 // 1 rather than -1, so callers can tell a reader failure apart from a center or
                 // cancel failure.
@@ -256,7 +255,7 @@ namespace MedicalInsurance.Business
             string inputParam = "";
 
             //签到
-            JObject joCal = new JObject();
+            JObject joCal;
             // The mutual-aid sign-in must succeed before the card is read, because a successful
             // sign-in stores the sign number in GlobalVariables.mutualAidSignNO. On a non-zero
             // result the reader is never touched and the sign-in reply is logged and wrapped as an
@@ -278,8 +277,7 @@ namespace MedicalInsurance.Business
                 string sOutput = string.Empty;
                 obj.Init();
                 obj.Call(funNO, joInput.ToString(), out sOutput);
-                JObject joSYParamOutput = new JObject();
-                joSYParamOutput = JObject.Parse(sOutput);
+                JObject joSYParamOutput = JObject.Parse(sOutput);
                 int code = int.Parse(joSYParamOutput["code"].ToString());
                 string message = joSYParamOutput["message"].ToString();
                 if (code != 1)

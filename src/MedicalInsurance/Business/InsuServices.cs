@@ -111,8 +111,7 @@ namespace MedicalInsurance.Business
                     return joInterface;
                 }
 
-                JArray jaRes = new JArray();
-                jaRes = JArray.FromObject(joInterface["result"]["data"]);
+                JArray jaRes = JArray.FromObject(joInterface["result"]["data"]);
                 JToken dataRecord = jaRes[0];
                 if (dataRecord == null)
                 {

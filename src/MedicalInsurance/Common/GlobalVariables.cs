@@ -694,9 +694,7 @@ namespace MedicalInsurance.Common
         /// <param name="funNO"></param>
         public static JObject setWelriRenParam(string funNO)
         {
-            string strBusinessType = "";
-
-            strBusinessType = GlobalVariables.business_type;
+            string strBusinessType = GlobalVariables.business_type;
             JObject joRtn = new JObject();
       
 

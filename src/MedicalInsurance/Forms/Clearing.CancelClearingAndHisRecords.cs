@@ -39,7 +39,7 @@ namespace MedicalInsurance.Forms
             var Params = new JObject();
             Params.Add("data", clearingParam);
             CenterBusiness centerBus = new CenterBusiness();
-            JObject output = new JObject();
+            JObject output;
             centerBus.SignIn(out output);
             InvokeHelper helper = new InvokeHelper();
 
@@ -100,7 +100,7 @@ namespace MedicalInsurance.Forms
             var Params = new JObject();
             Params.Add("data", clearingTemp);
             CenterBusiness centerBus = new CenterBusiness();
-            JObject output = new JObject();
+            JObject output;
             centerBus.SignIn(out output);
             InvokeHelper helper = new InvokeHelper();
 
@@ -151,7 +151,7 @@ namespace MedicalInsurance.Forms
             var Params = new JObject();
             Params.Add("data", clearingTemp);
             CenterBusiness centerBus = new CenterBusiness();
-            JObject output = new JObject();
+            JObject output;
             centerBus.SignIn(out output);
             InvokeHelper helper = new InvokeHelper();
 

@@ -59,7 +59,7 @@ namespace MedicalInsurance.Forms
             joinput.Add("data", jo);
 
             CenterBusiness centerBus = new CenterBusiness();
-            JObject session = new JObject();
+            JObject session;
             // Sign-in has to come before the center call. Its result and session are not checked
             // here.
             centerBus.SignIn(out session);
@@ -163,7 +163,7 @@ namespace MedicalInsurance.Forms
             jsoninput.Add("data", jsonarray);
 
             CenterBusiness centerBus = new CenterBusiness();
-            JObject session = new JObject();
+            JObject session;
             centerBus.SignIn(out session);
 
             InvokeHelper invoker = new InvokeHelper();

@@ -80,7 +80,6 @@ namespace MedicalInsurance.Forms
             try {
 
                 JObject fileinfo = new JObject();
-                fileinfo = new JObject();
                 fileinfo.Add("file_qury_no", file_qury_no);
                 fileinfo.Add("filename", fileName);
                 fileinfo.Add("fixmedins_code", GlobalVariables.hospitalNO);
@@ -187,7 +186,7 @@ namespace MedicalInsurance.Forms
         {
             outParam = "";
             CenterBusiness centerBusiness = new CenterBusiness();
-            JObject  signInResult = new JObject();
+            JObject signInResult;
             centerBusiness.SignIn(out signInResult);
 
             try

@@ -389,7 +389,7 @@ namespace MedicalInsurance.Forms
             jo.Add("data", joSummary);
 
             CenterBusiness cb = new CenterBusiness();
-            JObject joInput = new JObject();
+            JObject joInput;
             // Sign-in happens before the 3201 call, and its result is not checked here.
             cb.SignIn(out joInput);
 
