@@ -215,10 +215,10 @@ namespace SolbeRix
                         return JsonHelper.getIrisReturnJson(0, "", null).ToString();
 
                     case "Print"://打印
-                        string xaa = JsonHelper.getJsonValue(jo, "insuAdmObj");
+                        string strInsuAdmObj = JsonHelper.getJsonValue(jo, "insuAdmObj");
                         // With no insuAdmObj the checklist opens empty for manual lookup;
                         // otherwise the admission object is parsed and passed in to prefill it.
-                        if (xaa == "")
+                        if (strInsuAdmObj == "")
                         {
                             MedicalInsurance.Forms.SettlementChecklist frm2 = new MedicalInsurance.Forms.SettlementChecklist();
                             if (frm2.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -227,7 +227,7 @@ namespace SolbeRix
                             }
                         } else
                         {
-                            Newtonsoft.Json.Linq.JObject insuadmobj = Newtonsoft.Json.Linq.JObject.Parse(xaa);
+                            Newtonsoft.Json.Linq.JObject insuadmobj = Newtonsoft.Json.Linq.JObject.Parse(strInsuAdmObj);
                             MedicalInsurance.Forms.SettlementChecklist frm2 = new MedicalInsurance.Forms.SettlementChecklist(insuadmobj);
                             if (frm2.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {

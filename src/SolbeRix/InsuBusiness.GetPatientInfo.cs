@@ -40,7 +40,7 @@ namespace SolbeRix
                 JObject joGlobal = JObject.Parse(InParam);
 
                 // Only M1 (outpatient) and Z1 (inpatient) are handled. Any other businessType
-                // falls through to line 230 and returns an empty string.
+                // falls through past the switch and returns an empty string.
                 switch (joGlobal["businessType"].ToString())
                 {
                     case "M1":
@@ -48,11 +48,11 @@ namespace SolbeRix
                             Forms.ChooseCard frmCC = new Forms.ChooseCard();
                             frmCC.ShowDialog();
 
-                            WelriRenCom YHC = new WelriRenCom();
+                            WelriRenCom com = new WelriRenCom();
                             JObject param = GlobalVariables.setWelriRenParam("2207A");
                             string outJson = string.Empty;
-                            YHC.Init();
-                            YHC.Call("2207A", param.ToString(), out outJson);
+                            com.Init();
+                            com.Call("2207A", param.ToString(), out outJson);
                             JObject ReInfo = JObject.Parse(outJson);
                             // For the card control, code 1 means success. Any other value stops
                             // the read before the centre is called.
@@ -80,26 +80,26 @@ namespace SolbeRix
                             GlobalVariables.card_sn = retData["card_sn"].ToString();
                             GlobalVariables.card_token = retData["card_token"].ToString();
                             // 调用1101
-                            dynamic jo8_1 = new JObject();
-                            dynamic data8_1 = new JObject();
-                            data8_1.mdtrt_cert_type = GlobalVariables.mdtrt_cert_type;
-                            data8_1.mdtrt_cert_no = GlobalVariables.mdtrt_cert_no;
-                            data8_1.card_sn = GlobalVariables.card_sn;
+                            dynamic jo1101 = new JObject();
+                            dynamic data1101 = new JObject();
+                            data1101.mdtrt_cert_type = GlobalVariables.mdtrt_cert_type;
+                            data1101.mdtrt_cert_no = GlobalVariables.mdtrt_cert_no;
+                            data1101.card_sn = GlobalVariables.card_sn;
                             // The query start time is sent empty.
-                            data8_1.begntime = "";
-                            data8_1.psn_cert_type = GlobalVariables.psn_cert_type;
-                            data8_1.certno = GlobalVariables.certno;
-                            data8_1.psn_name = GlobalVariables.psn_name;
+                            data1101.begntime = "";
+                            data1101.psn_cert_type = GlobalVariables.psn_cert_type;
+                            data1101.certno = GlobalVariables.certno;
+                            data1101.psn_name = GlobalVariables.psn_name;
                             dynamic joExpContent = new JObject();
                             joExpContent.card_token = GlobalVariables.card_token;
                             // The card token goes inside expContent rather than at the top level
                             // of data.
-                            data8_1.Add("expContent", JObject.FromObject(joExpContent));
-                            jo8_1.Add("data", JObject.FromObject(data8_1));
+                            data1101.Add("expContent", JObject.FromObject(joExpContent));
+                            jo1101.Add("data", JObject.FromObject(data1101));
 
-                            InvokeHelper ihelper8_1 = new InvokeHelper();
-                            JObject joRetVerificationCode = ihelper8_1.InvokeCenterService("1101", jo8_1.ToString());
-                            if (joRetVerificationCode["infcode"].ToString() != "0")
+                            InvokeHelper ihelper1101 = new InvokeHelper();
+                            JObject joRet1101 = ihelper1101.InvokeCenterService("1101", jo1101.ToString());
+                            if (joRet1101["infcode"].ToString() != "0")
                             {
                                 // On a 1101 failure, no code conversion or selection takes place.
                                 // The raw centre reply is still returned, with certInfo added.
@@ -111,7 +111,7 @@ namespace SolbeRix
                                 // The 1101 output is passed unchanged to the hospital service
                                 // 09010054, which converts the patient codes. That service also
                                 // receives the hospital and interface ids.
-                                JObject joRetData = JObject.FromObject(joRetVerificationCode["output"]);
+                                JObject joRetData = JObject.FromObject(joRet1101["output"]);
                                 GlobalVariables.psn_no = JsonHelper.getJsonValue(joRetData, "baseinfo.psn_no");
                                 JArray ja = new JArray();
                                 JObject jo1 = new JObject();
@@ -135,9 +135,9 @@ namespace SolbeRix
                                 {
                                     if (piInfo.ShowDialog() == DialogResult.OK)
                                     {
-                                        // Both insertions go in front of "output". After line 134
-                                        // the reply order is selectedInsuInfo, certInfo, output.
-                                        joRetVerificationCode.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", piInfo.joSelectedInsuInfo));
+                                        // Both insertions go in front of "output". After the certInfo
+                                        // insertion below the reply order is selectedInsuInfo, certInfo, output.
+                                        joRet1101.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", piInfo.joSelectedInsuInfo));
                                     }
                                     else
                                     {
@@ -152,16 +152,16 @@ namespace SolbeRix
                                     MessageBox.Show("33:" + ex.Message);
                                 }
                                 // This branch is only reached when infcode is "0", so a successful
-                                // read returns code 0. The card control on line 59 uses 1 for
+                                // read returns code 0. The card control above uses 1 for
                                 // success instead.
-                                errorCode = int.Parse(joRetVerificationCode["infcode"].ToString());
-                                errorMessage = joRetVerificationCode["err_msg"].ToString();
+                                errorCode = int.Parse(joRet1101["infcode"].ToString());
+                                errorMessage = joRet1101["err_msg"].ToString();
                             }
                             // This runs even when 1101 failed, so the centre reply must still
                             // carry an "output" property. If it doesn't, Property returns null and
                             // the outer catch turns the call into a -100 GetPatientInfo error.
-                            joRetVerificationCode.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
-                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, joRetVerificationCode).ToString();
+                            joRet1101.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
+                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, joRet1101).ToString();
                         }
                     case "Z1":
                         {
@@ -169,15 +169,15 @@ namespace SolbeRix
                             Forms.ChooseCard frmCC = new Forms.ChooseCard();
                             frmCC.ShowDialog();
 
-                            WelriRenCom YHC = new WelriRenCom();
+                            WelriRenCom com = new WelriRenCom();
                             // The inpatient read sets business_type before building the control
                             // parameters and calls the control with 1101, unlike the outpatient
                             // 2207A call.
                             GlobalVariables.business_type = "01103";
                             JObject param = GlobalVariables.setWelriRenParam("1101");
                             string outJson = String.Empty;
-                            YHC.Init();
-                            YHC.Call("1101", param.ToString(), out outJson);
+                            com.Init();
+                            com.Call("1101", param.ToString(), out outJson);
                             // Only the inpatient path logs the raw card-control exchange
                             // separately.
                             GlobalVariables.writeLog("1101COM", param.ToString(), outJson);
@@ -222,16 +222,16 @@ namespace SolbeRix
 
                             InvokeHelper ihelper1101 = new InvokeHelper();
                             string inputParam = GlobalVariables.SetJsonParam("1101", jo1101.ToString());
-                            JObject ja1101 = ihelper1101.InvokeCenterService("1101", jo1101.ToString());
+                            JObject joRet1101 = ihelper1101.InvokeCenterService("1101", jo1101.ToString());
 
-                            if (ja1101["infcode"].ToString() != "0")
+                            if (joRet1101["infcode"].ToString() != "0")
                             {
                                 errorCode = -100;
                                 errorMessage = "调用1101失败！";
                             }
                             else
                             {
-                                string sOutput = ja1101["output"].ToString();
+                                string sOutput = joRet1101["output"].ToString();
                                 // The output is reparsed from its string form, which gives
                                 // joRetData its own copy of the centre output.
                                 JObject joRetData = JObject.Parse(sOutput);
@@ -249,7 +249,7 @@ namespace SolbeRix
                                 PatientInsuInfo piInfo = new PatientInsuInfo(iData);
                                 if (piInfo.ShowDialog() == DialogResult.OK)
                                 {
-                                    ja1101.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", piInfo.joSelectedInsuInfo));
+                                    joRet1101.Property("output").AddBeforeSelf(new JProperty("selectedInsuInfo", piInfo.joSelectedInsuInfo));
                                 }
                                 else
                                 {
@@ -258,13 +258,13 @@ namespace SolbeRix
                                 }
                                 // As in the outpatient path, infcode is "0" here, so the returned
                                 // code is 0.
-                                errorCode = int.Parse(ja1101["infcode"].ToString());
-                                errorMessage = ja1101["err_msg"].ToString();
+                                errorCode = int.Parse(joRet1101["infcode"].ToString());
+                                errorMessage = joRet1101["err_msg"].ToString();
                             }
                             // The same ordering applies as in the outpatient path:
                             // selectedInsuInfo, certInfo, output.
-                            ja1101.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
-                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, ja1101).ToString();
+                            joRet1101.Property("output").AddBeforeSelf(new JProperty("certInfo", joCertInfo));
+                            return ret = JsonHelper.getIrisReturnJson(errorCode, errorMessage, joRet1101).ToString();
                         }
                 }
 

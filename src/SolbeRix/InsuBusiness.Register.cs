@@ -65,11 +65,11 @@ namespace SolbeRix
                 {
                     case "M2":
                         {
-                            // mainAdmDr and hospitalDr are both read from admID. The HIS lookup,
+                            // mainAdmDr and admDr are both read from admID. The HIS lookup,
                             // ipt_otp_no and the saved admdr therefore all carry the same
                             // admission ID.
                             GlobalVariables.business_type = "01101"; string mainAdmDr = JsonHelper.getJsonValue(patientInfo, "admID");
-                            string hospitalDr = JsonHelper.getJsonValue(patientInfo, "admID");
+                            string admDr = JsonHelper.getJsonValue(patientInfo, "admID");
 
                             // These locals keep their empty defaults; the dialog's own fields
                             // (insuType and the diagnosis) are what is sent.
@@ -81,20 +81,20 @@ namespace SolbeRix
                             // further down always yields whatever getJsonValue returns for a
                             // missing key.
                             JObject certInfo = new JObject();
-                            dynamic setp05110001data = new JObject(); setp05110001data.code = "05110001";
-                            setp05110001data.session = session;
+                            dynamic step05110001data = new JObject(); step05110001data.code = "05110001";
+                            step05110001data.session = session;
 
                             JArray getRegInfodatas = new JArray();
                             // psn_no comes from the global, so it must already have been set by an
                             // earlier card read in this process.
                             JObject getRegInfodata_params = new JObject(); getRegInfodata_params.Add("admID", mainAdmDr); getRegInfodata_params.Add("psn_no", GlobalVariables.psn_no);
                             getRegInfodatas.Add(getRegInfodata_params);
-                            setp05110001data.Add("params", JArray.FromObject(getRegInfodatas));
+                            step05110001data.Add("params", JArray.FromObject(getRegInfodatas));
 
                             // HIS service 05110001 supplies the visit details (mdtrtinfo) and the
                             // doctor's diagnoses (diseinfo) that the dialog and the centre
                             // requests need.
-                            JObject getRegInfo = invoker.invokeHISService(setp05110001data.ToString(), "05110001");
+                            JObject getRegInfo = invoker.invokeHISService(step05110001data.ToString(), "05110001");
                             if (JsonHelper.parseBusinessJson(getRegInfo, out errorMessage) != 0)
                             {
                                 errorCode = int.Parse(JsonHelper.getJsonValue(getRegInfo, "errorCode"));
@@ -146,22 +146,22 @@ namespace SolbeRix
                                 // The department category is fixed at 72 for every outpatient
                                 // registration.
                                 inputvalue.caty = "72";
-                                dynamic inputParam = new JObject(); inputParam.data = inputvalue; dynamic setp2201 = invoker.InvokeCenterService("2201", inputParam.ToString());
-                                if ((errorCode = JsonHelper.parseCenterReturnJson(setp2201, out errorMessage)) != 0)
+                                dynamic inputParam = new JObject(); inputParam.data = inputvalue; dynamic step2201 = invoker.InvokeCenterService("2201", inputParam.ToString());
+                                if ((errorCode = JsonHelper.parseCenterReturnJson(step2201, out errorMessage)) != 0)
                                 {
-                                    result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, setp2201).ToString();
+                                    result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, step2201).ToString();
                                     MessageBox.Show(result);
                                     return result;
                                 }
                                 // mdtrt_id is the centre's visit ID. It links the local record to
                                 // the centre and is needed for any later cancel (M2C) or
                                 // discharge.
-                                var mdtrt_id = JsonHelper.getJsonValue(setp2201, "output.data.mdtrt_id");
+                                var mdtrt_id = JsonHelper.getJsonValue(step2201, "output.data.mdtrt_id");
                                 // This record is for the insurance platform's registration table:
                                 // regstate and validflag 1 mark an active registration, and type 1
                                 // is the same type Z2 uses.
                                 dynamic setSuperInfo = new JObject();
-                                setSuperInfo.admdr = hospitalDr;
+                                setSuperInfo.admdr = admDr;
                                 setSuperInfo.patname = GlobalVariables.psn_name;
                                 setSuperInfo.insu_reg_id = mdtrt_id;
                                 setSuperInfo.regstate = 1;
@@ -184,9 +184,9 @@ namespace SolbeRix
                                 // This builds a discharge-style payload (dscginfo plus diseinfo)
                                 // right after registration. The visit is given the same department
                                 // and bed as admission, and dscg_way is 1.
-                                dynamic setp2404 = new JObject();
+                                dynamic step2404 = new JObject();
                                 dynamic request_dscginfo = new JObject();
-                                var dicInfo = JArray.FromObject(getRegInfo["diseinfo"]);
+                                var diseInfo = JArray.FromObject(getRegInfo["diseinfo"]);
                                 request_dscginfo.mdtrt_id = mdtrt_id;
                                 request_dscginfo.psn_no = GlobalVariables.psn_no;
                                 request_dscginfo.insutype = fmOutpatientRegistration.insuType;
@@ -218,9 +218,9 @@ namespace SolbeRix
 
                                 request_dscginfo.insuplc_admdvs = JsonHelper.getJsonValue(certInfo, "insuplc_admdvs");
                                 request_dscginfo.mdtrtarea_admvs = GlobalVariables.hospitalAreaCode;
-                                setp2404.dscginfo = request_dscginfo; setp2404.diseinfo = dicInfo;
+                                step2404.dscginfo = request_dscginfo; step2404.diseinfo = diseInfo;
                                 // The reply of 2203A is the reply of the registration.
-                                JObject retData = invoker.InvokeCenterService("2203A", ((object)setp2404).ToString());
+                                JObject retData = invoker.InvokeCenterService("2203A", ((object)step2404).ToString());
                                 errorCode = JsonHelper.parseCenterReturnJson(retData, out errorMessage);
                                 result = JsonHelper.getIrisReturnJson(errorCode, errorMessage, retData).ToString();
                             }
@@ -280,10 +280,10 @@ namespace SolbeRix
                             // patientInfo, output.baseinfo, selectedInsuInfo or certInfo makes
                             // JObject.Parse throw before any service is called.
                             GlobalVariables.business_type = "01103";
-                            JObject patientInfoCertInfo = JObject.Parse(JsonHelper.getJsonValue(patientInfo, "patientInfo"));
+                            JObject patientInfoObject = JObject.Parse(JsonHelper.getJsonValue(patientInfo, "patientInfo"));
                             JObject patientInfoBaseInfo = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.output.baseinfo"));
                             JObject insuInfoValue = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.selectedInsuInfo"));
-                            JObject caridTemp = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.certInfo"));
+                            JObject certInfo = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.certInfo"));
                             HisBusiness hisBusiness = new HisBusiness();
                             // The name on the insurance card must match the HIS patient before
                             // admission. A mismatch returns before any centre call is made.
@@ -295,24 +295,24 @@ namespace SolbeRix
 
                             //入院登记
                             var admID = patientInfo["admID"].ToString();
-                            // caty holds the patient name from certInfo, and it later becomes
+                            // psn_name holds the patient name from certInfo, and it later becomes
                             // patname in the saved record.
-                            var caty = JsonHelper.getJsonValue(patientInfo, "patientInfo.certInfo.psn_name");
+                            var psn_name = JsonHelper.getJsonValue(patientInfo, "patientInfo.certInfo.psn_name");
                             var psn_no = JsonHelper.getJsonValue(patientInfoBaseInfo, "psn_no");
                             // This stores the global psn_no for later steps and for other business
                             // types that read it in the same process.
                             GlobalVariables.psn_no = psn_no;
                             var billID = JsonHelper.getJsonValue(patientInfo, "billID");
 
-                            dynamic setp05110001data = new JObject(); setp05110001data.code = "05110001";
-                            setp05110001data.session = session;
-                            dynamic setp05110001Indata = new JArray();
-                            dynamic setp05110001Indataparams = new JObject();
-                            setp05110001Indataparams.admID = admID; setp05110001Indataparams.psn_no = psn_no;
-                            setp05110001Indata.Add(setp05110001Indataparams);
-                            setp05110001data.Add("params", JArray.FromObject(setp05110001Indata));
+                            dynamic step05110001data = new JObject(); step05110001data.code = "05110001";
+                            step05110001data.session = session;
+                            dynamic step05110001Indata = new JArray();
+                            dynamic step05110001Indataparams = new JObject();
+                            step05110001Indataparams.admID = admID; step05110001Indataparams.psn_no = psn_no;
+                            step05110001Indata.Add(step05110001Indataparams);
+                            step05110001data.Add("params", JArray.FromObject(step05110001Indata));
 
-                            JObject getRegInfo = invoker.invokeHISService(setp05110001data.ToString(), "05110001");
+                            JObject getRegInfo = invoker.invokeHISService(step05110001data.ToString(), "05110001");
                             if (JsonHelper.parseBusinessJson(getRegInfo, out errorMessage) != 0)
                             {
                                 errorCode = int.Parse(JsonHelper.getJsonValue(getRegInfo, "errorCode"));
@@ -444,22 +444,22 @@ namespace SolbeRix
                                 setSuperInfo.mdtrt_grp_type = fmOutpatientRegistration.mdtrt_grp_type;
                                 JObject inputvalue = new JObject();
                                 dynamic inputParam = new JObject();
-                                var dicInfo = JArray.FromObject(getRegInfo["diseinfo"]);
+                                var diseInfo = JArray.FromObject(getRegInfo["diseinfo"]);
                                 inputParam.psn_no = JsonHelper.getJsonValue(patientInfoBaseInfo, "psn_no");
                                 inputParam.insutype = fmOutpatientRegistration.insuType;
                                 inputParam.coner_name = JsonHelper.getJsonValue(mdtrtinfo, "coner_name");
                                 inputParam.tel = JsonHelper.getJsonValue(mdtrtinfo, "tel");
                                 inputParam.begntime = JsonHelper.getJsonValue(mdtrtinfo, "begntime");
-                                inputParam.mdtrt_cert_type = JsonHelper.getJsonValue(caridTemp, "mdtrt_cert_type");
+                                inputParam.mdtrt_cert_type = JsonHelper.getJsonValue(certInfo, "mdtrt_cert_type");
                                 // For certificate type 01 the certificate number comes from the
                                 // control's output, not from the stored certInfo.
-                                if (JsonHelper.getJsonValue(caridTemp, "mdtrt_cert_type") == "01")
+                                if (JsonHelper.getJsonValue(certInfo, "mdtrt_cert_type") == "01")
                                 {
                                     inputParam.mdtrt_cert_no = JsonHelper.getJsonValue(retData, "data.mdtrt_cert_no");
                                 }
                                 else
                                 {
-                                    inputParam.mdtrt_cert_no = JsonHelper.getJsonValue(caridTemp, "mdtrt_cert_no");
+                                    inputParam.mdtrt_cert_no = JsonHelper.getJsonValue(certInfo, "mdtrt_cert_no");
                                 }
                                 inputParam.med_type = fmOutpatientRegistration.med_type;
                                 inputParam.ipt_no = JsonHelper.getJsonValue(mdtrtinfo, "ipt_no");
@@ -492,7 +492,7 @@ namespace SolbeRix
                                 // card_token and mdtrt_grp_type travel to the centre inside
                                 // expContent.
                                 inputParam.expContent = setSuperInfo;
-                                inputParam.insuplc_admdvs = JsonHelper.getJsonValue(caridTemp, "insuplc_admdvs");
+                                inputParam.insuplc_admdvs = JsonHelper.getJsonValue(certInfo, "insuplc_admdvs");
                                 inputParam.mdtrtarea_admvs = GlobalVariables.hospitalAreaCode;
 
                                 //登记开始
@@ -509,7 +509,7 @@ namespace SolbeRix
                                 {
                                     dynamic setSuperData = new JObject();
                                     setSuperData.admdr = admID;
-                                    setSuperData.patname = caty;
+                                    setSuperData.patname = psn_name;
                                     // The visit ID is read from output.result here, whereas M2
                                     // reads output.data.
                                     setSuperData.insu_reg_id = JsonHelper.getJsonValue(setRetData, "output.result.mdtrt_id");
@@ -626,9 +626,9 @@ namespace SolbeRix
                             // insuAdmObj.disDateTime. Otherwise Convert throws and the catch
                             // returns -100. It is re-formatted so that endtime is sent in the same
                             // yyyy-MM-dd HH:mm:ss form as other times.
-                            var entyTime = Convert.ToDateTime(JsonHelper.getJsonValue(InData, "insuAdmObj.disDateTime"));
-                            GlobalVariables.hisDischargeTime = entyTime.ToString("yyyy-MM-dd HH:mm:ss");
-                            JObject caridTemp = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.certInfo"));
+                            var dischargeTime = Convert.ToDateTime(JsonHelper.getJsonValue(InData, "insuAdmObj.disDateTime"));
+                            GlobalVariables.hisDischargeTime = dischargeTime.ToString("yyyy-MM-dd HH:mm:ss");
+                            JObject certInfo = JObject.Parse(JsonHelper.getJsonValue(InData, "params[0].patientInfo.certInfo"));
                             var admID = patientInfo["admID"].ToString();
                             var psn_no = JsonHelper.getJsonValue(patientInfo, "psn_no");
                             GlobalVariables.psn_no = psn_no;
@@ -658,19 +658,19 @@ namespace SolbeRix
                             GlobalVariables.certno = JsonHelper.getJsonValue(mdtrtinfoData, "data.CertificateNO");
                             GlobalVariables.insuplc_admdvs = JsonHelper.getJsonValue(mdtrtinfoData, "data.InsuranceAreaCode");
 
-                            // setp2401data is built but never sent.
-                            JObject setp2401data = new JObject();
-                            setp2401data.Add("data", mdtrtinfo);
-                            dynamic setp2401Indata = new JObject();
-                            JArray setp2401Indatas = new JArray();
-                            JObject setp2401Indataparams = new JObject();
-                            setp2401Indata.code = "05110001";
-                            setp2401Indata.session = session;
-                            setp2401Indataparams.Add("admID", admID); setp2401Indataparams.Add("psn_no", psn_no);
-                            setp2401Indatas.Add(setp2401Indataparams);
-                            setp2401Indata.Add("params", JArray.FromObject(setp2401Indatas));
+                            // step2401data is built but never sent.
+                            JObject step2401data = new JObject();
+                            step2401data.Add("data", mdtrtinfo);
+                            dynamic step2401Indata = new JObject();
+                            JArray step2401Indatas = new JArray();
+                            JObject step2401Indataparams = new JObject();
+                            step2401Indata.code = "05110001";
+                            step2401Indata.session = session;
+                            step2401Indataparams.Add("admID", admID); step2401Indataparams.Add("psn_no", psn_no);
+                            step2401Indatas.Add(step2401Indataparams);
+                            step2401Indata.Add("params", JArray.FromObject(step2401Indatas));
 
-                            JObject getRegInfo = invoker.invokeHISService(setp2401Indata.ToString(), "05110001");
+                            JObject getRegInfo = invoker.invokeHISService(step2401Indata.ToString(), "05110001");
                             if (JsonHelper.parseBusinessJson(getRegInfo, out errorMessage) != 0)
                             {
                                 errorCode = int.Parse(JsonHelper.getJsonValue(getRegInfo, "errorCode"));
@@ -817,7 +817,7 @@ namespace SolbeRix
                                 dscginfo.dscg_way = "1";
                                 dscginfo.die_date = "";//厄故时间
                                 dscginfo.expContent = "";
-                                dscginfo.insuplc_admdvs = JsonHelper.getJsonValue(caridTemp, "insuplc_admdvs");
+                                dscginfo.insuplc_admdvs = JsonHelper.getJsonValue(certInfo, "insuplc_admdvs");
                                 dscginfo.mdtrtarea_admvs = GlobalVariables.hospitalAreaCode;
                                 inputParams.Add("dscginfo", dscginfo);
                                 for (int diag = 0; diag < diseinfo.Count; diag++)

@@ -6,13 +6,13 @@ namespace SolbeRix
 {
    internal class WelriRenCom
     {
-        private string progID1 = "WelriRen.CHS.InterfaceSCS";
+        private string progID = "WelriRen.CHS.InterfaceSCS";
         private Type WelriRenComType;
         private object WelriRenComInstance;
         public   int Init()
         {
-            try { WelriRenComType = Type.GetTypeFromProgID(progID1); }
-            catch (NotImplementedException) { WelriRenComType = Microsoft.VisualBasic.Interaction.CreateObject(progID1).GetType(); }
+            try { WelriRenComType = Type.GetTypeFromProgID(progID); }
+            catch (NotImplementedException) { WelriRenComType = Microsoft.VisualBasic.Interaction.CreateObject(progID).GetType(); }
             // 判断 com 组件是否已经加载成功
             if (WelriRenComType!=null)
             {
@@ -31,14 +31,14 @@ namespace SolbeRix
                 ParameterModifier[] Mod_yh_CHS_init = { p_yh_CHS_init };
                 WelriRenComType.InvokeMember("yh_CHS_init", BindingFlags.InvokeMethod,
                     null, WelriRenComInstance, args_yh_CHS_init, Mod_yh_CHS_init, null, null);
-                string result11 = "加载成功：" + args_yh_CHS_init[1].ToString();
-                GlobalVariables.writeLog(result11 + "___" + args_yh_CHS_init[0].ToString());
+                string message = "加载成功：" + args_yh_CHS_init[1].ToString();
+                GlobalVariables.writeLog(message + "___" + args_yh_CHS_init[0].ToString());
                 return (int)args_yh_CHS_init[0];
             }
             else
             {
-                string result11 = "WelriRenComType加载失败！";
-                GlobalVariables.writeLog(result11);
+                string message = "WelriRenComType加载失败！";
+                GlobalVariables.writeLog(message);
                 return 1;
             }
             
@@ -98,13 +98,13 @@ namespace SolbeRix
                     GlobalVariables.writeLog("实例不存在");
                     return;
                 }
-                Object[] args_yh_CHS_call = new Object[] { input, "" };
-                ParameterModifier p_yh_CHS_call = new ParameterModifier(2);
-                p_yh_CHS_call[1] = true;
-                ParameterModifier[] Mod_yh_CHS_call = { p_yh_CHS_call };
+                Object[] args_yh_CHS_print = new Object[] { input, "" };
+                ParameterModifier p_yh_CHS_print = new ParameterModifier(2);
+                p_yh_CHS_print[1] = true;
+                ParameterModifier[] Mod_yh_CHS_print = { p_yh_CHS_print };
                 WelriRenComType.InvokeMember("yh_CHS_print", BindingFlags.InvokeMethod,
-                    null, WelriRenComInstance, args_yh_CHS_call, Mod_yh_CHS_call, null, null);
-                output = args_yh_CHS_call[1].ToString();
+                    null, WelriRenComInstance, args_yh_CHS_print, Mod_yh_CHS_print, null, null);
+                output = args_yh_CHS_print[1].ToString();
 
             }
             else
@@ -128,9 +128,9 @@ namespace SolbeRix
                     GlobalVariables.writeLog("实例不存在");
                     return;
                 }
-                Object[] args_yh_CHS_init = new Object[] { };
+                Object[] args_yh_CHS_destroy = new Object[] { };
                 WelriRenComType.InvokeMember("yh_CHS_destroy", BindingFlags.InvokeMethod,
-                    null, WelriRenComInstance, args_yh_CHS_init, null, null, null);
+                    null, WelriRenComInstance, args_yh_CHS_destroy, null, null, null);
                 output = "destroy成功！";
             }
             else

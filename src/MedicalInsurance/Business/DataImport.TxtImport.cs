@@ -16,7 +16,7 @@ namespace MedicalInsurance.Business
             try
             {
                 String[] txtRows = File.ReadAllLines(txtPath);//读取数据所有行
-                dynamic sinleRowsJson = new JArray();
+                dynamic singleRowsJson = new JArray();
                 int txtCount = txtRows.Length;//数据总计条数
                 processBar.Maximum = txtCount;
                 for (int p = 0; p < txtCount; p++)//循环数据总列数
@@ -33,28 +33,28 @@ namespace MedicalInsurance.Business
                     switch (direcType)
                     {
                         case 1:
-                            sinleRowsJson.Add(GetDrugsJsonByTxt(rowItem));//药品目录
+                            singleRowsJson.Add(GetDrugsJsonByTxt(rowItem));//药品目录
                             break;
                         case 2:
-                            sinleRowsJson.Add(GetMedicalServiceJsonByTxt(rowItem));//医疗服务项目目录
+                            singleRowsJson.Add(GetMedicalServiceJsonByTxt(rowItem));//医疗服务项目目录
                             break;
                         case 3:
-                            sinleRowsJson.Add(GetMaterialJsonByTxt(rowItem));//医用材料目录
+                            singleRowsJson.Add(GetMaterialJsonByTxt(rowItem));//医用材料目录
                             break;
                         case 4:
-                            sinleRowsJson.Add(GetDiagnoseJsonByTxt(rowItem));//诊断信息
+                            singleRowsJson.Add(GetDiagnoseJsonByTxt(rowItem));//诊断信息
                             break;
                         case 5:
-                            sinleRowsJson.Add(GetOperationJsonByTxt(rowItem));
+                            singleRowsJson.Add(GetOperationJsonByTxt(rowItem));
                             break;
                         case 6:
-                            sinleRowsJson.Add(GetChronicDiseaseJsonByTxt(rowItem));
+                            singleRowsJson.Add(GetChronicDiseaseJsonByTxt(rowItem));
                             break;
                         case 7:
-                            sinleRowsJson.Add(GetDRGsJsonByTxt(rowItem));
+                            singleRowsJson.Add(GetDRGsJsonByTxt(rowItem));
                             break;
                         case 8:
-                            sinleRowsJson.Add(GetDaySurgeryJsonByTxt(rowItem));
+                            singleRowsJson.Add(GetDaySurgeryJsonByTxt(rowItem));
                             break;
                     }
                     hospCode = "09010035";
@@ -64,27 +64,27 @@ namespace MedicalInsurance.Business
                     if ((p + 1) % singleRows == 0)//每满一批数据时，调用接口
                     {
 
-                        JObject result = applyDataToIris(hospCode, sinleRowsJson);
+                        JObject result = applyDataToIris(hospCode, singleRowsJson);
                         if (result["errorCode"].ToString() != "0")
                         {
                             performCount++;
                             // Each failure appends a line break and its message after the earlier ones.
                             resultMes = resultMes + "\r\n" + result["errorMessage"].ToString();
                         }
-                        sinleRowsJson = new JArray();
+                        singleRowsJson = new JArray();
                     }
                     // The leftover rows are sent once, on the last row, and only when the total is
                     // not a multiple of singleRows. In the example above, this sends the last 50
                     // rows.
                     if (p + 1 == txtCount && (p + 1) % singleRows != 0)//最后数据不满一批时，调用接口
                     {
-                        JObject result = applyDataToIris(hospCode, sinleRowsJson);
+                        JObject result = applyDataToIris(hospCode, singleRowsJson);
                         if (result["errorCode"].ToString() != "0")
                         {
                             performCount++;
                             resultMes = resultMes + "\r\n" + result["errorMessage"].ToString();
                         }
-                        sinleRowsJson = new JArray();
+                        singleRowsJson = new JArray();
                     }
                 }
                 // The code is minus the number of failed batches, for example -2 for two failures.

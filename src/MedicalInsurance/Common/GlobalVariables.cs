@@ -455,8 +455,8 @@ namespace MedicalInsurance.Common
             }
             if (!File.Exists(path + "\\" + fileName))
             {
-                FileStream docile = File.Create(path + "\\" + fileName);
-                docile.Close();
+                FileStream logFile = File.Create(path + "\\" + fileName);
+                logFile.Close();
             }
             FileStream fs = new FileStream(path + "\\" + fileName, FileMode.Append, FileAccess.Write);
             StreamWriter w = new StreamWriter(fs);
@@ -488,8 +488,8 @@ namespace MedicalInsurance.Common
             }
             if (!File.Exists(path + "\\" + fileName))
             {
-                FileStream docile = File.Create(path + "\\" + fileName);
-                docile.Close();
+                FileStream logFile = File.Create(path + "\\" + fileName);
+                logFile.Close();
             }
             FileStream fs = new FileStream(path + "\\" + fileName, FileMode.Append, FileAccess.Write);
             StreamWriter w = new StreamWriter(fs);

@@ -71,14 +71,14 @@ namespace MedicalInsurance.Forms
             newClearing.Add("Operator", "0");
             JArray ja = new JArray();
             ja.Add(newClearing);
-            JObject tt = new JObject();
-            tt.Add("params",ja);
-            tt.Add("updateUserID","0");
-            tt.Add("HospitalDr", GlobalVariables.hospitalDr);
-            tt.Add("InterfaceDr", GlobalVariables.interfaceDr);
-            tt.Add("code","09010067");
+            JObject joRequest = new JObject();
+            joRequest.Add("params",ja);
+            joRequest.Add("updateUserID","0");
+            joRequest.Add("HospitalDr", GlobalVariables.hospitalDr);
+            joRequest.Add("InterfaceDr", GlobalVariables.interfaceDr);
+            joRequest.Add("code","09010067");
             helper = new InvokeHelper();
-            resultParse = helper.invokeInsuService(tt.ToString(),"插入清算记录");
+            resultParse = helper.invokeInsuService(joRequest.ToString(),"插入清算记录");
             if (JsonHelper.parseBusinessJson(resultParse, out error) != 0)
             {
                 return -1;
@@ -121,14 +121,14 @@ namespace MedicalInsurance.Forms
 
             JArray ja = new JArray();
             ja.Add(newClearing);
-            JObject tt = new JObject();
-            tt.Add("params", ja);
-            tt.Add("updateUserID", "0");
-            tt.Add("HospitalDr", GlobalVariables.hospitalDr);
-            tt.Add("InterfaceDr", GlobalVariables.interfaceDr);
-            tt.Add("code", "09010067");
+            JObject joRequest = new JObject();
+            joRequest.Add("params", ja);
+            joRequest.Add("updateUserID", "0");
+            joRequest.Add("HospitalDr", GlobalVariables.hospitalDr);
+            joRequest.Add("InterfaceDr", GlobalVariables.interfaceDr);
+            joRequest.Add("code", "09010067");
             helper = new InvokeHelper();
-            resultParse = helper.invokeInsuService(tt.ToString(), "更新清算记录");
+            resultParse = helper.invokeInsuService(joRequest.ToString(), "更新清算记录");
             if (JsonHelper.parseBusinessJson(resultParse, out error) != 0)
             {
                 return -1;
@@ -172,14 +172,14 @@ namespace MedicalInsurance.Forms
 
             JArray ja = new JArray();
             ja.Add(newClearing);
-            JObject tt = new JObject();
-            tt.Add("params", ja);
-            tt.Add("updateUserID", "0");
-            tt.Add("HospitalDr", GlobalVariables.hospitalDr);
-            tt.Add("InterfaceDr", GlobalVariables.interfaceDr);
-            tt.Add("code", "09010067");
+            JObject joRequest = new JObject();
+            joRequest.Add("params", ja);
+            joRequest.Add("updateUserID", "0");
+            joRequest.Add("HospitalDr", GlobalVariables.hospitalDr);
+            joRequest.Add("InterfaceDr", GlobalVariables.interfaceDr);
+            joRequest.Add("code", "09010067");
             helper = new InvokeHelper();
-            resultParse = helper.invokeInsuService(tt.ToString(), "更新清算记录");
+            resultParse = helper.invokeInsuService(joRequest.ToString(), "更新清算记录");
             if (JsonHelper.parseBusinessJson(resultParse, out error) != 0)
             {
                 return -1;
@@ -249,10 +249,10 @@ namespace MedicalInsurance.Forms
                 jObj.Add("params", jarr);
                 jObj.Add("code", "09010059");
                 InvokeHelper helper = new InvokeHelper();
-                JObject Rer = helper.invokeInsuService(jObj.ToString(), "查询结算信息");
+                JObject joResult = helper.invokeInsuService(jObj.ToString(), "查询结算信息");
 
-                JArray arraryClrSet = JArray.Parse(JsonHelper.getJsonValue(Rer, "result.data"));
-                DataTable dt = (DataTable)JsonConvert.DeserializeObject(JsonHelper.getJsonValue(Rer, "result.data"), (typeof(DataTable)));
+                JArray arrayClrSet = JArray.Parse(JsonHelper.getJsonValue(joResult, "result.data"));
+                DataTable dt = (DataTable)JsonConvert.DeserializeObject(JsonHelper.getJsonValue(joResult, "result.data"), (typeof(DataTable)));
                 dgvHisSettlRec.DataSource = dt;
                 return 0;
             }

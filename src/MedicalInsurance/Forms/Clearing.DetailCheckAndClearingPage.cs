@@ -309,8 +309,8 @@ namespace MedicalInsurance.Forms
             for(int i=0;i< dgvCenterSettlRec.RowCount;i++)
             {
                 string cellValue = dgvCenterSettlRec.Rows[i].Cells["setl_id"].Value.ToString();
-                string colMame = "SettlementID";
-                if(compareDataGridView(cellValue, colMame, dgvHisSettlRec) != 0)
+                string colName = "SettlementID";
+                if(compareDataGridView(cellValue, colName, dgvHisSettlRec) != 0)
                 {
                     dgvCenterSettlRec.Rows[i].DefaultCellStyle.BackColor = Color.Red;
                     rtbCheckDetailLog.AppendText("中心结算ID:"+ cellValue + "在HIS明细中未找到数据！\r\n");

@@ -145,8 +145,8 @@ namespace MedicalInsurance.Forms
                         strValidFlag = "0";
                     }
                     // Each row is prepended to the text built so far, so the file lists rows in
-                    // reverse grid order. Every record starts with "\r\n", and line 141 removes
-                    // the leading one.
+                    // reverse grid order. Every record starts with "\r\n", and the Remove(0, 2) below
+                    // removes the leading one.
                     strAchs = "\r\n" + dt.Rows[i]["SettlementID"].ToString() + "\t" + dt.Rows[i]["MdtrtID"].ToString() +"\t"+ dt.Rows[i]["PersonnelNO"].ToString() + "\t" + totalAmt.ToString() + "\t" + fundPaySumamt.ToString() + "\t" + accountPaySumamt.ToString() + "\t" + strValidFlag + strAchs;
                 }
                 // If the table has no rows, strAchs is empty and Remove(0, 2) throws. The catch
@@ -187,13 +187,13 @@ namespace MedicalInsurance.Forms
         private void tsmCompress_Click(object sender, EventArgs e)
         {
 
-            string achivePath = txtPath+@"\"+ txtName;
+            string archivePath = txtPath+@"\"+ txtName;
 
-            finalAchPath = achivePath + ".zip";
+            finalAchPath = archivePath + ".zip";
 
             // This zips the folder written by the export step. It needs tsmExport_Click to have
             // run first with the same txtName, and it throws if the zip already exists.
-            System.IO.Compression.ZipFile.CreateFromDirectory(achivePath, finalAchPath);
+            System.IO.Compression.ZipFile.CreateFromDirectory(archivePath, finalAchPath);
         }
         /// <summary>
         /// Byte[]转有符号文本
@@ -203,9 +203,9 @@ namespace MedicalInsurance.Forms
         private void tsmZIPToSDec_Click(object sender, EventArgs e)
         {
             byte[] data = ReadFileToByte(finalAchPath);
-            string strTtext = byteArrayToDecString(data);
+            string strText = byteArrayToDecString(data);
 
-            GlobalVariables.writeLog(strTtext);
+            GlobalVariables.writeLog(strText);
         }
         /// <summary>
         /// 上传文件并获取文件编号
@@ -217,9 +217,9 @@ namespace MedicalInsurance.Forms
             byte[] data = ReadFileToByte(finalAchPath);
             // The bracketed comma list is parsed as a JSON array of the zip's signed byte values,
             // which becomes the "in" field of the 9101 upload.
-            string strTtext = "[" + byteArrayToDecString(data) + "]";
+            string strText = "[" + byteArrayToDecString(data) + "]";
             JObject jo = new JObject();
-            jo.Add("in", JArray.Parse(strTtext));
+            jo.Add("in", JArray.Parse(strText));
             jo.Add("filename", txtName + ".zip");
             jo.Add("fixmedins_code", GlobalVariables.hospitalNO);
 
@@ -389,9 +389,9 @@ namespace MedicalInsurance.Forms
 
                 //压缩文件
 
-                string achivePath = txtPath + @"\" + txtName;
-                zipPath = achivePath + ".zip";
-                System.IO.Compression.ZipFile.CreateFromDirectory(achivePath, zipPath);
+                string archivePath = txtPath + @"\" + txtName;
+                zipPath = archivePath + ".zip";
+                System.IO.Compression.ZipFile.CreateFromDirectory(archivePath, zipPath);
                 return 0;
             }
             catch (Exception ex)
@@ -413,9 +413,9 @@ namespace MedicalInsurance.Forms
             try
             {
                 byte[] data = ReadFileToByte(zipPath);
-                string strTtext = "[" + byteArrayToDecString(data) + "]";
+                string strText = "[" + byteArrayToDecString(data) + "]";
                 JObject jo = new JObject();
-                jo.Add("in", JArray.Parse(strTtext));
+                jo.Add("in", JArray.Parse(strText));
                 jo.Add("filename", Path.GetFileName(zipPath));
                 jo.Add("fixmedins_code", GlobalVariables.hospitalNO);
 

@@ -72,8 +72,8 @@ namespace MedicalInsurance.Forms
                 JObject jo_result = myHelper.invokeInsuService(jo_requestParam.ToString(), "查询结算信息");
                 // This throws if the response has no result.data node, and the grid is then left
                 // unchanged.
-                var t1 = JsonConvert.DeserializeObject(jo_result["result"]["data"].ToString(), typeof(DataTable));
-                dgvOthCheck.DataSource = t1;
+                var dtOthCheck = JsonConvert.DeserializeObject(jo_result["result"]["data"].ToString(), typeof(DataTable));
+                dgvOthCheck.DataSource = dtOthCheck;
             
         }
 

@@ -163,7 +163,7 @@ namespace MedicalInsurance.Forms
         private int mutualAid(string patInfo, out string output)
         {
             output = "";
-            dynamic contentpPeram = new JObject();
+            dynamic contentParam = new JObject();
             string patientNO, patCertType, patCertNO, insuType;
             try
             {
@@ -178,7 +178,7 @@ namespace MedicalInsurance.Forms
                 insuType = jArgs["insutype_old"].ToString();
                 GlobalVariables.patientAreaCode = JsonHelper.getJsonValue(jArgs, "insuplc_admdvs");
 
-                contentpPeram.card_token = GlobalVariables.card_token;
+                contentParam.card_token = GlobalVariables.card_token;
                 JObject data = new JObject();
                 data.Add("psn_no", patientNO);
                 data.Add("mdtrt_cert_type", patCertType);
@@ -201,11 +201,11 @@ namespace MedicalInsurance.Forms
                 data.Add("ima_psn_name", dtSettlInfo.Rows[0]["PatientName"].ToString());  // 共济全程姓名
                 data.Add("relation", relation);  // 同省市
                 data.Add("set_flag", set_flag);  // 同单位
-                data.Add("expContent", contentpPeram);
+                data.Add("expContent", contentParam);
 
-                JObject contentpPeram1 = new JObject();
-                contentpPeram1.Add("data", data);
-                JObject joOutput1 = center.InvokeCenterServiceOfMutualAid("S2101", contentpPeram1.ToString());
+                JObject inputParam = new JObject();
+                inputParam.Add("data", data);
+                JObject joOutput1 = center.InvokeCenterServiceOfMutualAid("S2101", inputParam.ToString());
                 if (JsonHelper.parseCenterReturnJson(joOutput1, out output) != 0)
                 {
                     return -1;
@@ -261,13 +261,13 @@ namespace MedicalInsurance.Forms
 
                 GlobalVariables.mutualAidPatientAreaCode = dtSettlInfo.Rows[index]["insuplc_admdvs"].ToString();
 
-                dynamic contentpPeram = new JObject();
-                contentpPeram.mdtrt_id = dtSettlInfo.Rows[index]["MdtrtID"].ToString();
-                contentpPeram.psn_no = dtSettlInfo.Rows[index]["PersonnelNO"].ToString();
-                contentpPeram.setl_id = dtSettlInfo.Rows[index]["SettlementID"].ToString();
-                contentpPeram.expContent = "";
+                dynamic contentParam = new JObject();
+                contentParam.mdtrt_id = dtSettlInfo.Rows[index]["MdtrtID"].ToString();
+                contentParam.psn_no = dtSettlInfo.Rows[index]["PersonnelNO"].ToString();
+                contentParam.setl_id = dtSettlInfo.Rows[index]["SettlementID"].ToString();
+                contentParam.expContent = "";
                 JObject jo = new JObject();
-                jo.Add("data", (JObject)contentpPeram);
+                jo.Add("data", (JObject)contentParam);
                 JObject joOutput1 = center.InvokeCenterServiceOfMutualAid("S2102", jo.ToString());
                 if (JsonHelper.parseCenterReturnJson(joOutput1, out errMsg) != 0)
                 {

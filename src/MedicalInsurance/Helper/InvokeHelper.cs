@@ -9,7 +9,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
-using IniFile = MedicalInsurance.Common.IniFile;
 
 namespace MedicalInsurance.Helper
 {
@@ -96,8 +95,7 @@ namespace MedicalInsurance.Helper
                 req.Method = "POST";
                 req.ContentType = "application/json";
                 //转JSON字符串
-                string str = data;
-                byte[] postData = System.Text.Encoding.UTF8.GetBytes(str);
+                byte[] postData = System.Text.Encoding.UTF8.GetBytes(data);
                 req.ContentLength = postData.Length;
                 //发送请求获取返回值
                 Stream outstream = req.GetRequestStream();
@@ -149,8 +147,7 @@ namespace MedicalInsurance.Helper
                 req.Method = "POST";
                 req.ContentType = "application/json";
                 //转JSON字符串
-                string str = data;
-                byte[] postData = System.Text.Encoding.UTF8.GetBytes(str);
+                byte[] postData = System.Text.Encoding.UTF8.GetBytes(data);
                 req.ContentLength = postData.Length;
                 //发送请求获取返回值
                 Stream outstream = req.GetRequestStream();
@@ -194,9 +191,8 @@ namespace MedicalInsurance.Helper
         /// </summary>
         public JObject InvokeCenterService(string funNO, string data)
         {
-            string strContent;
-            strContent = GlobalVariables.SetJsonParam(funNO, data);
-            string aroutput = "";
+            string strContent = GlobalVariables.SetJsonParam(funNO, data);
+            string errorMessage = "";
             List<string> funNOs = new List<string>();
             funNOs.Add("1101");
             funNOs.Add("2102");
@@ -219,19 +215,19 @@ namespace MedicalInsurance.Helper
             {
                 jo = invokeCenterService(strContent);
                 IniFile ini = new IniFile(GlobalVariables.currentDirectory + "\\EncrypInfo.ini");
-                string ReadValue = ini.ReadValue(GlobalVariables.InterfaceID + "_FUNNO", funNO);
-                GlobalVariables.writeLog(ReadValue);
+                string strFunNO = ini.ReadValue(GlobalVariables.InterfaceID + "_FUNNO", funNO);
+                GlobalVariables.writeLog(strFunNO);
                 GlobalVariables.writeLog(funNO);
-                bool istrue = ReadValue == "1";
+                bool bolIsEncrypInfo = strFunNO == "1";
 
-                if (!istrue)
+                if (!bolIsEncrypInfo)
                 {
                     return jo;
                 }
                 else//解密并拆入data
                 {
                     WelriRenEncrypt yh = new WelriRenEncrypt();
-                    if (JsonHelper.parseCenterReturnJson(jo, out aroutput) != 0)
+                    if (JsonHelper.parseCenterReturnJson(jo, out errorMessage) != 0)
                     {
                         return jo;
                     }
@@ -262,9 +258,8 @@ namespace MedicalInsurance.Helper
         /// </summary>
         public JObject InvokeCenterServiceOfMutualAid(string funNO, string data)
         {
-            string strContent;
-            strContent = GlobalVariables.SetJsonParamOfMutualAid(funNO, data);
-            string aroutput = "";
+            string strContent = GlobalVariables.SetJsonParamOfMutualAid(funNO, data);
+            string errorMessage = "";
             List<string> funNOs = new List<string>();
             funNOs.Add("1101");
             funNOs.Add("2102");
@@ -287,19 +282,19 @@ namespace MedicalInsurance.Helper
             {
                 jo = invokeCenterService(strContent, GlobalVariables.mutualAidCenterURL);
                 IniFile ini = new IniFile(GlobalVariables.currentDirectory + "\\EncrypInfo.ini");
-                string ReadValue = ini.ReadValue(GlobalVariables.InterfaceID + "_FUNNO", funNO);
-                GlobalVariables.writeLog(ReadValue);
+                string strFunNO = ini.ReadValue(GlobalVariables.InterfaceID + "_FUNNO", funNO);
+                GlobalVariables.writeLog(strFunNO);
                 GlobalVariables.writeLog(funNO);
-                bool istrue = ReadValue == "1";
+                bool bolIsEncrypInfo = strFunNO == "1";
 
-                if (!istrue)
+                if (!bolIsEncrypInfo)
                 {
                     return jo;
                 }
                 else//解密并拆入data
                 {
                     WelriRenEncrypt yh = new WelriRenEncrypt();
-                    if (JsonHelper.parseCenterReturnJson(jo, out aroutput) != 0)
+                    if (JsonHelper.parseCenterReturnJson(jo, out errorMessage) != 0)
                     {
                         return jo;
                     }
@@ -354,8 +349,7 @@ namespace MedicalInsurance.Helper
                 http_req.Method = "POST";
                 http_req.ContentType = "application/json";
                 //转JSON字符串
-                string str = data;
-                byte[] postData = System.Text.Encoding.UTF8.GetBytes(str);
+                byte[] postData = System.Text.Encoding.UTF8.GetBytes(data);
                 http_req.ContentLength = postData.Length;
                 Stream writer;
                 try
@@ -376,23 +370,23 @@ namespace MedicalInsurance.Helper
                 byte[] buffer = new byte[1024];
                 //被读取的总数据量 
                 int totalCount = 0;
-                int llength = ServerSideStream.Read(buffer, 0, buffer.Length);
+                int length = ServerSideStream.Read(buffer, 0, buffer.Length);
                 //while 循环读取文件数据，不断写入文本流 
-                while (llength > 0)
+                while (length > 0)
                 {
-                    totalCount = totalCount + llength;
-                    output.Write(buffer, 0, llength);
-                    llength = ServerSideStream.Read(buffer, 0, buffer.Length);
+                    totalCount = totalCount + length;
+                    output.Write(buffer, 0, length);
+                    length = ServerSideStream.Read(buffer, 0, buffer.Length);
                 }
                 //释放资源 
                 output.Close();
                 ServerSideStream.Close();
-                dynamic bjo = new JObject();
-                bjo.errorCode = errorCode;
-                bjo.error = result;
-                bjo.filePath = filepath;
-                logResult = bjo.ToString();
-                return (JObject)bjo;
+                dynamic joResult = new JObject();
+                joResult.errorCode = errorCode;
+                joResult.error = result;
+                joResult.filePath = filepath;
+                logResult = joResult.ToString();
+                return (JObject)joResult;
             }
             catch (Exception ex)
             {
@@ -437,8 +431,7 @@ namespace MedicalInsurance.Helper
                 http_req.Method = "POST";
                 http_req.ContentType = "application/json";
                 //转JSON字符串
-                string str = data;
-                byte[] postData = System.Text.Encoding.UTF8.GetBytes(str);
+                byte[] postData = System.Text.Encoding.UTF8.GetBytes(data);
                 http_req.ContentLength = postData.Length;
                 Stream writer;
                 try
@@ -459,23 +452,23 @@ namespace MedicalInsurance.Helper
                 byte[] buffer = new byte[1024];
                 //被读取的总数据量 
                 int totalCount = 0;
-                int llength = ServerSideStream.Read(buffer, 0, buffer.Length);
+                int length = ServerSideStream.Read(buffer, 0, buffer.Length);
                 //while 循环读取文件数据，不断写入文本流 
-                while (llength > 0)
+                while (length > 0)
                 {
-                    totalCount = totalCount + llength;
-                    output.Write(buffer, 0, llength);
-                    llength = ServerSideStream.Read(buffer, 0, buffer.Length);
+                    totalCount = totalCount + length;
+                    output.Write(buffer, 0, length);
+                    length = ServerSideStream.Read(buffer, 0, buffer.Length);
                 }
                 //释放资源 
                 output.Close();
                 ServerSideStream.Close();
-                dynamic bjo = new JObject();
-                bjo.errorCode = errorCode;
-                bjo.error = result;
-                bjo.filePath = filepath;
-                logResult = bjo.ToString();
-                return (JObject)bjo;
+                dynamic joResult = new JObject();
+                joResult.errorCode = errorCode;
+                joResult.error = result;
+                joResult.filePath = filepath;
+                logResult = joResult.ToString();
+                return (JObject)joResult;
             }
             catch (Exception ex)
             {
@@ -517,7 +510,7 @@ namespace MedicalInsurance.Helper
         #endregion
         private void saveCenterTradeLogToDB(string inParam, string outParam)
         {
-            dynamic bjo = new JObject();
+            dynamic joRequest = new JObject();
             string resultStr = "";
             try
             {
@@ -533,9 +526,9 @@ namespace MedicalInsurance.Helper
                 log.Add("updateUserID", GlobalVariables.operatorNO);
                 log.Add("psn_no", GlobalVariables.psn_no);
                 logarray.Add(log);
-                bjo.code = "09010021";
-                bjo.Add("params", logarray);
-                resultStr = this.invokeInsuService(((object)bjo).ToString(), "保存日志到数据库").ToString();
+                joRequest.code = "09010021";
+                joRequest.Add("params", logarray);
+                resultStr = this.invokeInsuService(((object)joRequest).ToString(), "保存日志到数据库").ToString();
             }
             catch (Exception ex)
             {
