@@ -101,22 +101,22 @@ namespace SolbeRix
                 
                 // Every entry point runs Init first and stops with a -100 error JSON when
                 // initialisation does not report success, so no insurer call is made without it.
-                Newtonsoft.Json.Linq.JObject irisInitResult = Newtonsoft.Json.Linq.JObject.Parse(Init(InParam));
+                JObject irisInitResult = JObject.Parse(Init(InParam));
                 if (JsonHelper.parseBusinessJson(irisInitResult, out errorMessage) != 0)
                 {
                     outParam = JsonHelper.getIrisExceptionJson(-100, "Business.Download", "初始化失败：" + errorMessage).ToString();
                     return outParam;
                 }
-                JObject Jo = Newtonsoft.Json.Linq.JObject.Parse(InParam);
+                JObject Jo = JObject.Parse(InParam);
                 // Only the first element of "params" is used; an empty or missing array throws and
                 // is returned as a -100 error JSON.
                 JArray jarr = (JArray)Jo["params"];
 
-                Newtonsoft.Json.Linq.JObject tempJo = Newtonsoft.Json.Linq.JObject.FromObject(jarr[0]);
+                JObject tempJo = JObject.FromObject(jarr[0]);
 
                 GlobalVariables.printGlobalVariablesVlaue();
                 CenterBusiness cb = new CenterBusiness();
-                Newtonsoft.Json.Linq.JObject resultJson;
+                JObject resultJson;
                 // Sign-in runs before every download, and its result is not checked here, so a
                 // failed sign-in only surfaces through the download call itself.
                 cb.SignIn(out resultJson);
@@ -168,7 +168,7 @@ namespace SolbeRix
             string outParam = string.Empty;
             try
             {
-                Newtonsoft.Json.Linq.JObject irisInitResult = Newtonsoft.Json.Linq.JObject.Parse(Init(InParam));
+                JObject irisInitResult = JObject.Parse(Init(InParam));
                 GlobalVariables.writeLog("1");
                 if (JsonHelper.parseBusinessJson(irisInitResult, out errorMessage) != 0)
                 {
@@ -176,14 +176,14 @@ namespace SolbeRix
                     return outParam;
                 }
                 GlobalVariables.writeLog("2");
-                JObject jo = Newtonsoft.Json.Linq.JObject.Parse(InParam);
+                JObject jo = JObject.Parse(InParam);
                 JArray sessionStr = JArray.FromObject(jo["session"]);
                 JArray paramsNode = (JArray)jo["params"];
                 string businessType = jo["businessType"].ToString();
                 // Reads interfaceinfo through getJsonValue and parses it as an object, so the
                 // request must carry it as a JSON object; otherwise the parse throws and the
                 // method returns "YC".
-                JObject interfaceinfo = Newtonsoft.Json.Linq.JObject.Parse(JsonHelper.getJsonValue(jo, "interfaceinfo"));
+                JObject interfaceinfo = JObject.Parse(JsonHelper.getJsonValue(jo, "interfaceinfo"));
                 GlobalVariables.writeLog("3");
 
                 GlobalVariables.writeLog(businessType);
@@ -227,7 +227,7 @@ namespace SolbeRix
                             }
                         } else
                         {
-                            Newtonsoft.Json.Linq.JObject insuadmobj = Newtonsoft.Json.Linq.JObject.Parse(strInsuAdmObj);
+                            JObject insuadmobj = JObject.Parse(strInsuAdmObj);
                             MedicalInsurance.Forms.SettlementChecklist frm2 = new MedicalInsurance.Forms.SettlementChecklist(insuadmobj);
                             if (frm2.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
@@ -279,13 +279,13 @@ namespace SolbeRix
             try
             {
                 GlobalVariables.writeLog("PlatformDirectConnect 入参:" + JsonHelper.Compress(InParam));
-                JObject irisInitResult = Newtonsoft.Json.Linq.JObject.Parse(Init(InParam));
+                JObject irisInitResult = JObject.Parse(Init(InParam));
                 if (JsonHelper.parseBusinessJson(irisInitResult, out errorMessage) != 0)
                 {
                     outParam = JsonHelper.getIrisExceptionJson(-100, "Business.Download", "初始化失败：" + errorMessage).ToString();
                     return outParam;
                 }
-                JObject jo = Newtonsoft.Json.Linq.JObject.Parse(InParam);
+                JObject jo = JObject.Parse(InParam);
                 JArray sessionStr = JArray.FromObject(jo["session"]);
                 JArray paramsNode = (JArray)jo["params"];
                 string businessType = jo["businessType"].ToString();

@@ -137,7 +137,7 @@ namespace MedicalInsurance.Business
                 {
                     // The first interface entry becomes the result; callers read the hospital's
                     // interface settings from this object.
-                    result = (JObject)JObject.FromObject(jtInterfaceItem);
+                    result = JObject.FromObject(jtInterfaceItem);
                 }
                 return result;
             }

@@ -59,10 +59,10 @@ namespace MedicalInsurance.Forms
             joinput.Add("data", jo);
 
             CenterBusiness centerBus = new CenterBusiness();
-            JObject session;
-            // Sign-in has to come before the center call. Its result and session are not checked
+            JObject signInResult;
+            // Sign-in has to come before the center call. Its result is not checked
             // here.
-            centerBus.SignIn(out session);
+            centerBus.SignIn(out signInResult);
 
             InvokeHelper invoker = new InvokeHelper();
             JObject jsonout = invoker.InvokeCenterService("3203", joinput.ToString());
@@ -163,8 +163,8 @@ namespace MedicalInsurance.Forms
             jsoninput.Add("data", jsonarray);
 
             CenterBusiness centerBus = new CenterBusiness();
-            JObject session;
-            centerBus.SignIn(out session);
+            JObject signInResult;
+            centerBus.SignIn(out signInResult);
 
             InvokeHelper invoker = new InvokeHelper();
             JObject jsonout = invoker.InvokeCenterService("S3501", jsoninput.ToString());
