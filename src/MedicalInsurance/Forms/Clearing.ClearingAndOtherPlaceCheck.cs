@@ -60,8 +60,7 @@ namespace MedicalInsurance.Forms
 
             CenterBusiness centerBus = new CenterBusiness();
             JObject signInResult;
-            // Sign-in has to come before the center call. Its result is not checked
-            // here.
+            // Sign-in has to come before the center call. Its result is not checked here.
             centerBus.SignIn(out signInResult);
 
             InvokeHelper invoker = new InvokeHelper();
